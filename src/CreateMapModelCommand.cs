@@ -1,0 +1,30 @@
+using System.Collections.Generic;
+using strange.extensions.command.api;
+using strange.extensions.command.impl;
+using strange.extensions.signal.impl;
+
+public class CreateMapModelCommand : Command
+{
+  [Inject]
+  public InitializeGameplaySignal initializeGameplaySignal { get; set; }
+
+  [Inject]
+  public Dictionary<int, EditorTileView> tiles { get; set; }
+
+  [Inject]
+  public MapEditorController mapEditorController { get; set; }
+
+  [Inject]
+  public GameplayWrapper gameplayWrapper { get; set; }
+
+  public override void Execute()
+  {
+    List<SerializedTile> map_data = new List<SerializedTile>();
+    foreach (KeyValuePair<int, EditorTileView> func in tiles)
+    {
+      map_data.Add(new SerializedTile(func.Value.id, func.Value.transform.position, func.Value.connections, func.Value.tipExistant));
+    }
+    LevelObject item = MapSerializer.Serialize(map_data, null);
+    mapEditorController.currentLoadedLevel = item;
+  }
+}

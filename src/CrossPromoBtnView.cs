@@ -1,0 +1,6 @@
+using BI.Backend;
+using UnityEngine;
+
+public class CrossPromoBtnView : ButtonView {
+    public RemoteSingleCrossPromoData data;
+}

@@ -1,0 +1,7 @@
+public class DeactivationAnimation : BI.Animation.BaseAnimation<TipView>
+{
+    protected override float Execute(TipView target)
+    {
+        return target.Deactivate();
+    }
+}

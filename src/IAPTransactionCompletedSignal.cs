@@ -1,0 +1,4 @@
+using UnityEngine;
+using strange.extensions.signal.impl;
+
+public class IAPTransactionCompletedSignal : Signal { }

@@ -1,0 +1,17 @@
+using SimpleJSON;
+using BI.Analytics;
+using UnityEngine;
+
+public class IAPWindowNeverButtonMediator : ButtonMediator<IAPWindowNeverButton>
+{
+	[Inject]
+	public IPlayerSave playerSave { get; set; }
+	[Inject]
+	public IAnalyticsService analyticsService { get; set; }
+
+	protected override void OnClick()
+	{
+		playerSave.iapWindowEnabled = false;
+		analyticsService.ReportEvent("iapWindowNeverClicked", "iapWindowOrigin", view.origin);
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using BI.Strange;
+
+public class MapEditorContextView : BIContextView<MapEditorContext>
+{
+}

@@ -1,0 +1,3 @@
+public class MapViewInvertAnimationCompleteSignal : strange.extensions.signal.impl.Signal
+{
+}

@@ -1,0 +1,3 @@
+public class MapViewLoadAnimationCompleteSignal : strange.extensions.signal.impl.Signal
+{
+}

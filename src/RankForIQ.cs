@@ -1,0 +1,9 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class RankForIQ
+{
+    public int iq;
+    public float rank;
+}

@@ -1,0 +1,7 @@
+public class TipSpawnAnimation : BI.Animation.BaseAnimation<TipView>
+{
+    protected override float Execute(TipView target)
+    {
+        return target.Spawn();
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TouchPositionContainer
+{
+    public Vector2 lastTouchPosition;
+}

@@ -1,0 +1,24 @@
+using System;
+using UnityEngine;
+
+public static class URLUtils
+{
+    public static string GetQueryValue(string data, string variable)
+    {
+        try
+        {
+            // Takes text after the first "variable=" up to '&' or '?'; an absent variable yields a
+            // single space.
+            return data.Split(new string[] { variable + "=" }, StringSplitOptions.None)[1]
+                .Split('&')[0]
+                .Split('?')[0]
+                .Trim();
+        }
+        catch(Exception ex)
+        {
+            Debug.LogError("[BI.URLUtils] An error has occured: "+ ex.Message);
+            return " ";
+        }
+            
+    }
+}
