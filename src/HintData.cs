@@ -5,7 +5,7 @@ public class HintData{
 	public bool simpleUndo;
 
 	public HintData(){}
-	public HintData(int sourceTileID,int targetTileID,bool simpleUndo){
+	public HintData(int sourceTileID,int targetTileID,bool simpleUndo = false){
 		this.targetTileID = targetTileID;
 		this.simpleUndo = simpleUndo;
 		this.sourceTileID = sourceTileID;

@@ -1,10 +1,10 @@
-using VELREVEL.Save;
+using BI.Save;
 using UnityEngine;
 
 public class PlayerSave : BasePlayerSave<CloudSaveData, LocalSaveData>, IPlayerSave
 {
 	[Inject] public OnPlayerSaveChangeSignal onPlayerSaveChangeSignal { get; set; }
-	[Inject] public VELREVEL.Analytics.IAnalyticsService analyticsService { get; set; }
+	[Inject] public BI.Analytics.IAnalyticsService analyticsService { get; set; }
 
     private void Awake()
     {

@@ -1,10 +1,10 @@
 using System.Collections;
-using VELREVEL.Windows;
+using BI.Windows;
 using UnityEngine;
 
 public class ShareButtonMediator : ButtonMediator<ShareButton>
 {
-	[Inject] public VELREVEL.Analytics.IAnalyticsService analyticsService { get; set; }
+	[Inject] public BI.Analytics.IAnalyticsService analyticsService { get; set; }
 	[Inject] public GameplayWonCompleteSignal gameplayWonCompleteSignal { get; set; }
 	[Inject] public StartGameplaySignal startGameplaySignal { get; set; }
 	[Inject] public ColorConfigProvider colorConfigProvider { get; set; }

@@ -1,11 +1,11 @@
-using VELREVEL.Windows;
+using BI.Windows;
 
 public class ShowLeaderboardsButtonMediator : ButtonMediator<ShowLeaderboardsButtonView>
 {
-	[Inject] public VELREVEL.Social.SocialService socialService { get; set; }
+	[Inject] public BI.Social.SocialService socialService { get; set; }
 	[Inject] public WindowFactory windowFactory { get; set; }
 	[Inject] public IPlayerSave playerSave { get; set; }
-	[Inject] public VELREVEL.Analytics.IAnalyticsService analyticsService { get; set; }
+	[Inject] public BI.Analytics.IAnalyticsService analyticsService { get; set; }
 
 	private bool attached;
 

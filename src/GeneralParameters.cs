@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.command.impl;
+
+public class GeneralParameters
+{
+    public int adFreeLevelNumber;
+    public bool rateWindowEnabled;
+}

@@ -1,0 +1,15 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.command.impl;
+
+public class MapGeneratorWrapper
+{
+    public event UnityAction<MapModel, int> MapGenerated;
+    public void GenerateMap(int levelID, int bakedData, int parametersID) { }
+}

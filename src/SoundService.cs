@@ -1,0 +1,20 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.command.impl;
+
+public class SoundService : MonoBehaviour
+{
+    public void PlayButtonClick() { }
+    public void PlayCameraShutter() { }
+    public void PlayWinSound() { }
+    public void PlayEliminateCubesSound() { }
+    public void PlayShowSummationSound() { }
+    public void PlaySlowDownSound() { }
+    public void PlaySpeedUpSound() { }
+}

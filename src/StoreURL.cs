@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using strange.extensions.signal.impl;
+using strange.extensions.mediation.impl;
+using strange.extensions.command.impl;
+
+public static class StoreURL
+{
+    public static string GetStoreURL(string bundleId) => default;
+}

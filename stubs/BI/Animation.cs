@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.impl;
+using strange.extensions.signal.impl;
+
+namespace BI.Animation
+{
+    public abstract class BaseAnimation<T>
+    {
+        protected abstract float Execute(T target);
+    }
+
+}

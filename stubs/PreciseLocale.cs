@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.impl;
+using strange.extensions.signal.impl;
+
+public static class PreciseLocale
+{
+    public static string GetLanguage() => default;
+    public static string GetLanguageID() => default;
+}
+

@@ -1,0 +1,22 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using strange.extensions.mediation.impl;
+using strange.extensions.context.impl;
+using strange.extensions.signal.impl;
+
+namespace strange.extensions.command.impl
+{
+    public class Command
+    {
+        public virtual void Execute() { }
+        public void Retain() { }
+        public void Release() { }
+    }
+
+}
