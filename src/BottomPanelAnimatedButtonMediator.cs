@@ -1,13 +1,30 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// The bottom-panel buttons are shown while the menu is open.
+/// </summary>
 public class BottomPanelAnimatedButtonMediator : BI.Strange.BIMediator<BottomPanelAnimatedButtonView>
 {
+    [Inject]
+    public ShowHideMenuSignal menuSignal { get; set; }
+
+    public override void OnRegister()
+    {
+        menuSignal.AddListener(OnMenuSignal);
+    }
+
+    public override void OnRemove()
+    {
+        menuSignal.RemoveListener(OnMenuSignal);
+    }
+
+    private void OnMenuSignal(bool on)
+    {
+        if (on)
+        {
+            view.Show();
+        }
+        else
+        {
+            view.Hide();
+        }
+    }
 }

@@ -1,15 +1,20 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
-public class ButtonMediator<T> : BI.Strange.BIMediator<T>
+/// <summary>
+/// Mediator of a ButtonView. The mediator sits on the button's object, so a click reaches it as a
+/// pointer click; most subclasses override OnRegister without calling base, so nothing has to be
+/// hooked there. A button that is not interactable ignores clicks, as a Button does.
+/// </summary>
+public class ButtonMediator<T> : BI.Strange.BIMediator<T>, IPointerClickHandler
 {
     protected virtual void OnClick() { }
-    public void OnPointerClick(PointerEventData eventData) { }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        ButtonView buttonView = (object)view as ButtonView;
+        if (buttonView != null && buttonView.button != null && !buttonView.button.interactable)
+            return;
+
+        OnClick();
+    }
 }

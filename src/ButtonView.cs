@@ -1,14 +1,13 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// Base view of the game's buttons: the Button on the same object. The mediator bound to the view
+/// (a ButtonMediator) receives its clicks.
+/// </summary>
 public class ButtonView : strange.extensions.mediation.impl.View
 {
-    public Button button { get; }
+    public Button button
+    {
+        get { return GetComponent<Button>(); }
+    }
 }

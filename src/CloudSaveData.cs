@@ -207,7 +207,7 @@ public class LevelsData
 
 	public void Merge(LevelsData data)
 	{
-		for (int i = 0; i < LevelManager.maxIqLevelIndex; i++)
+		for (int i = 0; i <= LevelManager.maxIqLevelIndex; i++)
 		{
 
 			if (i == 0)
@@ -219,7 +219,7 @@ public class LevelsData
 				levelsDataList[i].isLocked = data.levelsDataList[i].isLocked;
 			}
 
-			for (int j = 0; j < LevelManager.maxTreeLevelIndex; j++)
+			for (int j = 0; j <= LevelManager.maxTreeLevelIndex; j++)
 			{
 				if (levelsDataList[i].treeLevelsList[j].bestScore < data.levelsDataList[i].treeLevelsList[j].bestScore)
 				{

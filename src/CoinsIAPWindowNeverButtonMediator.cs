@@ -2,7 +2,7 @@ using SimpleJSON;
 using BI.Analytics;
 using UnityEngine;
 
-public class CoinsIAPWindowNeverButtonMediator : ButtonMediator<IAPWindowNeverButton> {
+public class CoinsIAPWindowNeverButtonMediator : ButtonMediator<CoinsIAPWindowNeverButton> {
 	[Inject]
 	public IPlayerSave playerSave { get; set; }
 	[Inject]

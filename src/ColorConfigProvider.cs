@@ -1,17 +1,37 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// Colours of the level being played, from the ColorConfigContainer in Resources: the levels take
+/// the configurations in turn, and a special level (negative id) takes the special one.
+/// </summary>
 public class ColorConfigProvider
 {
-    public void Initialize(int levelID) { }
-    public Color GetForegroundColor() => default;
-    public Color GetForegroundOnColor() => default;
-    public Color GetTileColor(int index) => default;
+    private ColorConfigContainer container;
+    private ColorConfig current;
+
+    public void Initialize(int levelID)
+    {
+        if (container == null)
+            container = (ColorConfigContainer)Resources.Load("ColorConfigContainer", typeof(ColorConfigContainer));
+
+        if (levelID < 0)
+            current = container.specialColorConfig;
+        else
+            current = container.colorConfigs[levelID % container.colorConfigs.Count];
+    }
+
+    public Color GetForegroundColor()
+    {
+        return current.foreground;
+    }
+
+    public Color GetForegroundOnColor()
+    {
+        return current.foregroundOn;
+    }
+
+    public Color GetTileColor(int index)
+    {
+        return current.tileColors[index % current.tileColors.Count];
+    }
 }

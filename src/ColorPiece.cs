@@ -1,13 +1,8 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// Marks a game piece that carries a colour (the game only checks for its presence).
+/// </summary>
 public class ColorPiece : MonoBehaviour
 {
 }

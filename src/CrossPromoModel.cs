@@ -1,14 +1,10 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// Cross promotion of other apps. No campaign is configured in this build, so there is nothing to
+/// show.
+/// </summary>
 public class CrossPromoModel
 {
-    public void TryShow() { }
+    public void TryShow()
+    {
+    }
 }

@@ -1,20 +1,39 @@
 using System;
-using System.Collections.Generic;
-using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// The level being played and the session's play-time start. Changed fires whenever the level id
+/// changes.
+/// </summary>
 public class CurrentGameplayInfo
 {
-    public long startPlayTime;
-    public int currentLevelID;
+    public long startPlayTime = DateTime.Now.ToBinary();
     public bool special;
     public int gamesStarted;
     public event UnityAction Changed;
-    public void ResetTimeCounter() { }
-    public void ActivateSpecial(int id) { }
+
+    private int mCurrentLevelID;
+
+    public int currentLevelID
+    {
+        get { return mCurrentLevelID; }
+        set
+        {
+            mCurrentLevelID = value;
+            if (Changed != null)
+                Changed();
+        }
+    }
+
+    public void ResetTimeCounter()
+    {
+        startPlayTime = DateTime.Now.ToBinary();
+    }
+
+    // A level outside the normal sequence (the editor plays one with id -1).
+    public void ActivateSpecial(int id)
+    {
+        special = true;
+        currentLevelID = id;
+    }
 }

@@ -1,17 +1,7 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
 public enum Direction
 {
-    Up,
-    Right,
-    Down,
-    Left,
+	Up,
+	Right,
+	Down,
+	Left,
 }

@@ -1,13 +1,9 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// A Graphic that draws nothing: an invisible area that can still catch pointer events
+/// (raycastTarget).
+/// </summary>
 public class EmptyGraphic : Graphic
 {
 }

@@ -257,13 +257,13 @@ public class GamePlayControllerScript : MonoBehaviour
     }
     
     /// <summary>
-    /// The division is integer before the cast, so CeilToInt never rounds up. For example, 7
-    /// operations over 3 turns give 2, and 9 give 3. The result is capped at 3. noOfTurns must be
+    /// The division is done in floats, so CeilToInt rounds up. For example, 7 operations over
+    /// 3 turns give 3, and 4 give 2. The result is capped at 3. noOfTurns must be
     /// nonzero, so GetLevelSpecs must run after initializeGamePlay.
     /// </summary>
     public void SetCurrentLevelStars ()
     {
-        int starCount = Mathf.CeilToInt((float)(noOfOperations / noOfTurns));
+        int starCount = Mathf.CeilToInt((float)noOfOperations / noOfTurns);
         if (starCount > 2)
             starCount = 3;
         

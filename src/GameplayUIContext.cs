@@ -48,6 +48,7 @@ public class GameplayUIContext : BIContext {
     private void BindOrietnationButtons() {
         LocalizationService.GetApplicationLanguage();
         mediationBinder.Bind<RestartButton>().To<RestartButtonMediator>();
+        mediationBinder.Bind<NextLevelButtonView>().To<NextLevelButtonMediator>();
     }
 
     protected override void postBindings() {

@@ -1,16 +1,37 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// Holds the map and the gameplay model of the level being played, and hands the model's MoveCompleted
+/// (the moves just made, then all the moves played) and GameplayWon on as signals.
+/// </summary>
 public class GameplayWrapper
 {
-    public GameplayModel gameplayModel { get; }
-    public MapModel mapModel { get; }
-    public void InitializeGameplay(MapModel mapModel) { }
+    [Inject]
+    public MoveCompletedSignal moveCompletedSignal { get; set; }
+
+    [Inject]
+    public GameplayModelWonSignal gameplayModelWonSignal { get; set; }
+
+    public GameplayModel gameplayModel { get; private set; }
+
+    public MapModel mapModel { get; private set; }
+
+    public void InitializeGameplay(MapModel mapModel)
+    {
+        this.mapModel = mapModel;
+
+        gameplayModel = new GameplayModel(mapModel);
+        gameplayModel.MoveCompleted += OnMoveCompleted;
+        gameplayModel.GameplayWon += OnGameplayWon;
+    }
+
+    private void OnMoveCompleted(List<MoveData> moves)
+    {
+        moveCompletedSignal.Dispatch(moves, gameplayModel.moves);
+    }
+
+    private void OnGameplayWon()
+    {
+        gameplayModelWonSignal.Dispatch();
+    }
 }

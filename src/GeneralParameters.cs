@@ -1,15 +1,11 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
-public class GeneralParameters
+/// <summary>
+/// Game-wide tuning values (Resources/GeneralParameters.json).
+/// </summary>
+public class GeneralParameters : ScriptableObject
 {
+    // Levels played before an ad or the rate prompt may be shown.
     public int adFreeLevelNumber;
     public bool rateWindowEnabled;
 }

@@ -1,14 +1,20 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// Holds the GeneralParameters; when none is assigned it loads them from Resources.
+/// </summary>
 public class GeneralParametersProvider : MonoBehaviour
 {
-    public GeneralParameters parameters { get; }
+    [SerializeField]
+    private GeneralParameters generalParameters;
+
+    public GeneralParameters parameters
+    {
+        get
+        {
+            if (generalParameters == null)
+                generalParameters = (GeneralParameters)Resources.Load("GeneralParameters", typeof(GeneralParameters));
+            return generalParameters;
+        }
+    }
 }

@@ -1,13 +1,7 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// The icon keeps the colour the scene gives it: the signals its colour methods would follow
+/// (StartGameplaySignal, GameplayWonCompleteSignal) are never dispatched.
+/// </summary>
 public class GiftIconMediator : BI.Strange.BIMediator<GiftIconView>
 {
 }

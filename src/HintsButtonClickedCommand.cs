@@ -20,6 +20,16 @@ public class HintsButtonClickedCommand : strange.extensions.command.impl.Command
 
     public override void Execute()
     {
+        if (hintsService.hintRightsAcquired) {
+            hintsService.SwitchEnabled();
+            enableDisableHintsSignal.Dispatch();
+            return;
+        }
+
+        mainAdService.OnRewardedFinish += OnRewardedVideoCompleted;
+        mainAdService.OnAdClose += OnAdClosed;
+        Retain();
+        mainAdService.ShowRewarded();
     }
 
     /// <summary>

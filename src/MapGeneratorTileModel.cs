@@ -1,19 +1,35 @@
-using System;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
 public class MapGeneratorTileModel
 {
-    public MapGeneratorTileModel(int id, Point2D position) { }
-    public int id { get; }
-    public Point2D position { get; }
-    public List<ConnectionModel> connections { get; }
-    public ConnectionModel GetConnection(int targetID) => default;
-    public void AddEmptyConnection(int targetID, bool disabledDueToOneSide) { }
+	public int id { get; private set; }
+
+	public Point2D position { get; private set; }
+
+	public List<ConnectionModel> connections { get; private set; }
+
+	public MapGeneratorTileModel(int id, Point2D position)
+	{
+		this.id = id;
+		this.position = position;
+		this.connections = new List<ConnectionModel>();
+	}
+
+	public ConnectionModel GetConnection(int targetID)
+	{
+		foreach(ConnectionModel connection in connections)
+		{
+			if(connection.targetID == targetID)
+			{
+				return connection;
+			}
+		}
+
+		return null;
+	}
+
+	public void AddEmptyConnection(int targetID, bool disabledDueToOneSide)
+	{
+		connections.Add(new ConnectionModel(targetID, disabledDueToOneSide, false));
+	}
 }

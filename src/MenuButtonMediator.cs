@@ -1,13 +1,29 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// Opens the menu when it is closed and closes it when it is open. view.on follows the menu,
+/// whoever opens or closes it.
+/// </summary>
 public class MenuButtonMediator : ButtonMediator<MenuButtonView>
 {
+    [Inject]
+    public ShowHideMenuSignal menuSignal { get; set; }
+
+    public override void OnRegister()
+    {
+        menuSignal.AddListener(OnMenuSignal);
+    }
+
+    public override void OnRemove()
+    {
+        menuSignal.RemoveListener(OnMenuSignal);
+    }
+
+    private void OnMenuSignal(bool on)
+    {
+        view.on = on;
+    }
+
+    override protected void OnClick()
+    {
+        menuSignal.Dispatch(!view.on);
+    }
 }

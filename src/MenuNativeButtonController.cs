@@ -1,13 +1,6 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// The native back-button priority holder of the in-game menu (GameplayUIContext injects it).
+/// </summary>
 public class MenuNativeButtonController : BI.Windows.NativeButtonController
 {
 }

@@ -1,14 +1,11 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// Asks the device's package manager whether an app is installed. Only Android has one; off Android
+/// no app is installed.
+/// </summary>
 public static class PackageManagerAsistant
 {
-    public static bool IsAppInstalled(string bundleId) => default;
+    public static bool IsAppInstalled(string bundleId)
+    {
+        return false;
+    }
 }

@@ -1,20 +1,19 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+/// <summary>
+/// The game's sound effects, each a named sound played through the SoundManager (which keeps the
+/// player's sound switches).
+/// </summary>
 public class SoundService : MonoBehaviour
 {
-    public void PlayButtonClick() { }
-    public void PlayCameraShutter() { }
-    public void PlayWinSound() { }
-    public void PlayEliminateCubesSound() { }
-    public void PlayShowSummationSound() { }
-    public void PlaySlowDownSound() { }
-    public void PlaySpeedUpSound() { }
+    [Inject]
+    public BI.Audio.SoundManager soundManager { get; set; }
+
+    public void PlayButtonClick() { soundManager.PlaySfx("buttonClick"); }
+    public void PlayCameraShutter() { soundManager.PlaySfx("cameraShutter"); }
+    public void PlayWinSound() { soundManager.PlaySfx("win"); }
+    public void PlayEliminateCubesSound() { soundManager.PlaySfx("eliminateCubes"); }
+    public void PlayShowSummationSound() { soundManager.PlaySfx("showSummation"); }
+    public void PlaySlowDownSound() { soundManager.PlaySfx("slowDown"); }
+    public void PlaySpeedUpSound() { soundManager.PlaySfx("speedUp"); }
 }

@@ -1,14 +1,10 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// The store page of an app, from its bundle id.
+/// </summary>
 public static class StoreURL
 {
-    public static string GetStoreURL(string bundleId) => default;
+    public static string GetStoreURL(string bundleId)
+    {
+        return "https://play.google.com/store/apps/details?id=" + bundleId;
+    }
 }

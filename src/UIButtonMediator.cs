@@ -1,13 +1,30 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
-
+/// <summary>
+/// An in-game button is locked while the menu is open.
+/// </summary>
 public class UIButtonMediator : ButtonMediator<UIButtonView>
 {
+    [Inject]
+    public ShowHideMenuSignal menuSignal { get; set; }
+
+    public override void OnRegister()
+    {
+        menuSignal.AddListener(OnMenuSignal);
+    }
+
+    public override void OnRemove()
+    {
+        menuSignal.RemoveListener(OnMenuSignal);
+    }
+
+    private void OnMenuSignal(bool on)
+    {
+        if (on)
+        {
+            view.Lock();
+        }
+        else
+        {
+            view.Unlock();
+        }
+    }
 }

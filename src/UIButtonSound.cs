@@ -1,13 +1,8 @@
-using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
 using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
-public class UIButtonSound : strange.extensions.mediation.impl.View
+/// <summary>
+/// Marks a button that plays the click sound (UIButtonSoundMediator).
+/// </summary>
+public class UIButtonSound : View
 {
 }

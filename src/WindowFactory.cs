@@ -1,19 +1,61 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
+using BI.Windows;
 
+/// <summary>
+/// Creates the game's windows from their prefabs. A window is created at the root of the current
+/// scene, outside any context view, so its views register with the first context (MainContext).
+/// </summary>
 public class WindowFactory : MonoBehaviour
 {
+    [SerializeField]
+    private LoaderWindow loaderPrefab;
+    [SerializeField]
+    private Window errorWindowPrefab;
+    [SerializeField]
+    private IAPWindow iapWindowPrefab;
+    [SerializeField]
+    private CoinsIAPWindow coinsIAPWindowPrefab;
+    [SerializeField]
+    private Window applicationQuitWindowPrefab;
+    [SerializeField]
+    private Window rateWindowPrefab;
+
+    [Inject]
     public BI.Analytics.IAnalyticsService analyticsService { get; set; }
-    public BI.Windows.Window CreateErrorWindow() => default;
-    public BI.Windows.Window CreateApplicationQuitWindow() => default;
-    public LoaderWindow CreateLoader(float hideAfter) => default;
-    public BI.Windows.Window CreateCoinsIAPWindow(string origin) => default;
-    public BI.Windows.Window CreateIAPWindow(string origin) => default;
+
+    public Window CreateErrorWindow()
+    {
+        return Instantiate(errorWindowPrefab);
+    }
+
+    public Window CreateApplicationQuitWindow()
+    {
+        return Instantiate(applicationQuitWindowPrefab);
+    }
+
+    public Window CreateRateWindow()
+    {
+        return Instantiate(rateWindowPrefab);
+    }
+
+    public LoaderWindow CreateLoader(float hideAfter)
+    {
+        LoaderWindow loader = Instantiate(loaderPrefab);
+        loader.hideAfter = hideAfter;
+        return loader;
+    }
+
+    public Window CreateCoinsIAPWindow(string origin)
+    {
+        CoinsIAPWindow coinsIAPWindow = Instantiate(coinsIAPWindowPrefab);
+        coinsIAPWindow.Initialize(origin);
+        return coinsIAPWindow.GetComponent<Window>();
+    }
+
+    public Window CreateIAPWindow(string origin)
+    {
+        IAPWindow iapWindow = Instantiate(iapWindowPrefab);
+        iapWindow.Initialize(origin);
+        return iapWindow.GetComponent<Window>();
+    }
 }

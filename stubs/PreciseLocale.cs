@@ -1,18 +1,17 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
+// Stand-in for the PreciseLocale plug-in (the device's locale): read from the system culture.
+using System.Globalization;
 
 public static class PreciseLocale
 {
-    public static string GetLanguage() => default;
-    public static string GetLanguageID() => default;
-}
+    // Full locale, "en_US" style ("" for the invariant culture).
+    public static string GetLanguage()
+    {
+        return CultureInfo.CurrentCulture.Name.Replace('-', '_');
+    }
 
+    // Language only, "en" style.
+    public static string GetLanguageID()
+    {
+        return CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+    }
+}

@@ -1,14 +1,7 @@
+// Stand-in for the maker's ad layer (BI.Ads): the ad service interface, and an ad network that never
+// has an ad to show. A request to show one prints and ends at once with OnAdClose, with no reward.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 
 namespace BI.Ads
 {
@@ -17,6 +10,26 @@ namespace BI.Ads
         bool isAdReady { get; }
         event Action OnRewardedFinish;
         event Action OnAdClose;
+        void ShowRewarded();
+        void ShowInterstitial();
     }
 
+    public class AdService : IAdService
+    {
+        public bool isAdReady => false;
+        public event Action OnRewardedFinish;
+        public event Action OnAdClose;
+
+        public void ShowRewarded()
+        {
+            EngineHost.Print("ad", "rewarded requested: no ad available");
+            OnAdClose?.Invoke();
+        }
+
+        public void ShowInterstitial()
+        {
+            EngineHost.Print("ad", "interstitial requested: no ad available");
+            OnAdClose?.Invoke();
+        }
+    }
 }

@@ -1,20 +1,20 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for the maker's analytics layer (BI.Analytics): the service interface the game reports
+// through, and an analytics service that prints each event instead of sending it.
+using System.Text;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 
 namespace BI.Analytics
 {
     public class AnalyticsParameter
     {
-        public AnalyticsParameter(string name, string value) { }
+        public readonly string name;
+        public readonly string value;
+
+        public AnalyticsParameter(string name, string value)
+        {
+            this.name = name;
+            this.value = value;
+        }
     }
 
     public interface IAnalyticsService
@@ -24,4 +24,27 @@ namespace BI.Analytics
         void SetUserProperty(string name, string value);
     }
 
+    // Prints "[analytics] EVENT key=value ..." and "[analytics] userProperty NAME=VALUE".
+    public class AnalyticsService : IAnalyticsService
+    {
+        public void ReportEvent(string eventName, params AnalyticsParameter[] parameters)
+        {
+            StringBuilder line = new StringBuilder(eventName);
+            foreach (AnalyticsParameter parameter in parameters)
+            {
+                line.Append(' ').Append(parameter.name).Append('=').Append(parameter.value);
+            }
+            EngineHost.Print("analytics", line.ToString());
+        }
+
+        public void ReportEvent(string eventName, string parameterName, object value)
+        {
+            ReportEvent(eventName, new AnalyticsParameter(parameterName, value?.ToString()));
+        }
+
+        public void SetUserProperty(string name, string value)
+        {
+            EngineHost.Print("analytics", "userProperty " + name + "=" + value);
+        }
+    }
 }

@@ -1,20 +1,9 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
-
+// Stand-in for the maker's animation base (BI.Animation): an animation step over a target of type T,
+// whose Execute starts it and returns its duration in seconds. Nothing in the game runs these.
 namespace BI.Animation
 {
     public abstract class BaseAnimation<T>
     {
         protected abstract float Execute(T target);
     }
-
 }

@@ -1,20 +1,41 @@
-using System;
-using System.Collections;
+// Stand-in for the maker's sound manager (BI.Audio): mode switches (Both = master, SFX, Music) and
+// named sounds, printed as "[sound] NAME" while their mode and the master switch are on.
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 
 namespace BI.Audio
 {
     public class SoundManager
     {
-        public void SetModeValue(BI.Audio.SoundToggleMode mode, bool value) { }
+        private readonly Dictionary<SoundToggleMode, bool> modes = new Dictionary<SoundToggleMode, bool>
+        {
+            { SoundToggleMode.Both, true },
+            { SoundToggleMode.SFX, true },
+            { SoundToggleMode.Music, true },
+        };
+
+        public void SetModeValue(BI.Audio.SoundToggleMode mode, bool value)
+        {
+            modes[mode] = value;
+        }
+
+        public void PlaySfx(string soundName)
+        {
+            Play(soundName, SoundToggleMode.SFX);
+        }
+
+        public void PlayMusic(string soundName)
+        {
+            Play(soundName, SoundToggleMode.Music);
+        }
+
+        private void Play(string soundName, SoundToggleMode mode)
+        {
+            if (modes[SoundToggleMode.Both] && modes[mode])
+            {
+                EngineHost.Print("sound", soundName);
+            }
+        }
     }
 
     public enum SoundToggleMode
@@ -23,5 +44,4 @@ namespace BI.Audio
         SFX,
         Music,
     }
-
 }

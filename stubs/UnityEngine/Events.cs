@@ -1,13 +1,6 @@
-using System;
-using System.Collections;
+// Stand-in for Unity's UnityEngine.Events: the UnityAction delegates and UnityEvent with runtime listeners
+// (AddListener/RemoveListener/Invoke). Invoke calls the listeners present when it starts, in the order added.
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 
 namespace UnityEngine.Events
 {
@@ -17,12 +10,40 @@ namespace UnityEngine.Events
 
     public class UnityEvent
     {
-        public void AddListener(UnityAction call) { }
+        readonly List<UnityAction> calls = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { calls.Add(call); }
+        public void RemoveListener(UnityAction call) { calls.Remove(call); }
+
+        public void Invoke()
+        {
+            foreach (var call in calls.ToArray()) call();
+        }
     }
 
     public class UnityEvent<T0>
     {
-        public void AddListener(UnityAction<T0> call) { }
+        readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
+
+        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
+        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (var call in calls.ToArray()) call(arg0);
+        }
     }
 
+    public class UnityEvent<T0, T1>
+    {
+        readonly List<UnityAction<T0, T1>> calls = new List<UnityAction<T0, T1>>();
+
+        public void AddListener(UnityAction<T0, T1> call) { calls.Add(call); }
+        public void RemoveListener(UnityAction<T0, T1> call) { calls.Remove(call); }
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (var call in calls.ToArray()) call(arg0, arg1);
+        }
+    }
 }

@@ -1,40 +1,39 @@
-using System;
-using System.Collections;
+// Stand-in for Unity's rendering and 2D pieces: renderers, sprites and textures (blank named placeholders with
+// a size), materials that keep the values set on them, Animator, ParticleSystem, 2D colliders, Canvas,
+// CanvasGroup, TextMesh and the text generator behind UI Text. Nothing is drawn.
 using System.Collections.Generic;
-using UnityEngine.Events;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
 
 namespace UnityEngine
 {
     public class AnimationClip : Object
     {
-        public float length { get; }
+        public float length { get; set; }
     }
 
     public class Animator : Behaviour
     {
-        public void Play(string stateName) { }
+        // The state last asked for by Play (the stand-in's own record; nothing animates).
+        public string playingState { get; private set; }
+
+        public void Play(string stateName) { playingState = stateName; }
     }
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size { get; set; }
+        public Vector2 size { get; set; } = Vector2.one;
     }
 
     public class Canvas : Behaviour
     {
-        public float scaleFactor { get; }
+        public float scaleFactor { get; set; } = 1;
     }
 
     public class CanvasGroup : Behaviour
     {
-        public bool interactable { get; set; }
-        public bool blocksRaycasts { get; set; }
+        public float alpha { get; set; } = 1;
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
     }
 
     public class Collider2D : Behaviour
@@ -43,67 +42,111 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public void SetFloat(string name, float value) { }
-        public void SetTexture(string name, Texture value) { }
+        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+
+        public void SetFloat(string name, float value) { floats[name] = value; }
+        public float GetFloat(string name) { return floats.TryGetValue(name, out var value) ? value : 0; }
+        public void SetTexture(string name, Texture value) { textures[name] = value; }
+        public Texture GetTexture(string name) { return textures.TryGetValue(name, out var value) ? value : null; }
     }
 
     public class MeshRenderer : Renderer
     {
     }
 
+    // Alive from Play for `duration` seconds of game time, or until Stop.
     public class ParticleSystem : Component
     {
-        public bool IsAlive() => default;
-        public void Play() { }
-        public void Stop() { }
-        public ColorOverLifetimeModule colorOverLifetime { get; }
+        public float duration = 1;
+        float playedAt = float.NegativeInfinity;
+        MinMaxGradient colorGradient;
+
+        public bool IsAlive() => Time.time < playedAt + duration;
+        public void Play() { playedAt = Time.time; }
+        public void Stop() { playedAt = float.NegativeInfinity; }
+        public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
         public struct ColorOverLifetimeModule
         {
-            public MinMaxGradient color { get; set; }
+            readonly ParticleSystem system;
+            internal ColorOverLifetimeModule(ParticleSystem system) { this.system = system; }
+            public MinMaxGradient color { get => system.colorGradient; set => system.colorGradient = value; }
         }
         public struct MinMaxGradient
         {
-            public static implicit operator MinMaxGradient(Gradient gradient) => default;
+            public Gradient gradient;
+            public static implicit operator MinMaxGradient(Gradient gradient) => new MinMaxGradient { gradient = gradient };
         }
     }
 
     public class Renderer : Component
     {
-        public Material material { get; set; }
+        Material m_Material;
+        // Each renderer has its own material, made on first use, as Unity's Renderer.material gives.
+        public Material material
+        {
+            get { return m_Material ?? (m_Material = new Material()); }
+            set { m_Material = value; }
+        }
         public int sortingOrder { get; set; }
     }
 
+    // A blank placeholder: a texture of width x height pixels shown at 100 pixels a unit.
     public class Sprite : Object
     {
+        public Sprite(string name, int width = 100, int height = 100)
+        {
+            this.name = name;
+            texture = new Texture2D(width, height) { name = name };
+        }
         public Texture2D texture { get; }
-        public Bounds bounds { get; }
+        public Bounds bounds => new Bounds(Vector3.zero, new Vector3(texture.width / 100f, texture.height / 100f, 0));
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; }
-        public Vector2 size { get; set; }
+        public Color color { get; set; } = Color.white;
+        public Vector2 size { get; set; } = Vector2.one;
     }
 
+    // Lays out a Text as one line of monospace characters, each half the font size wide, from the origin.
     public class TextGenerator
     {
-        public int characterCount { get; }
-        public UICharInfo[] GetCharactersArray() => default;
-        public UILineInfo[] GetLinesArray() => default;
+        readonly Text text;
+        internal TextGenerator(Text text) { this.text = text; }
+
+        public int characterCount => text.text.Length;
+
+        public UICharInfo[] GetCharactersArray()
+        {
+            var characters = new UICharInfo[characterCount];
+            for (int i = 0; i < characters.Length; i++)
+                characters[i] = new UICharInfo { cursorPos = new Vector2(i * text.fontSize / 2f, 0) };
+            return characters;
+        }
+
+        public UILineInfo[] GetLinesArray() => new[] { new UILineInfo { height = text.fontSize } };
     }
 
     public class TextMesh : Component
     {
-        public string text { get; set; }
+        public string text { get; set; } = "";
     }
 
     public class Texture : Object
     {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
     }
 
     public class Texture2D : Texture
     {
+        public Texture2D(int width, int height)
+        {
+            this.width = width;
+            this.height = height;
+        }
     }
 
     public struct UICharInfo

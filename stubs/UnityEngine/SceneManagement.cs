@@ -1,14 +1,5 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
-
+// Stand-in for Unity's UnityEngine.SceneManagement: LoadScene queues the load, which EngineHost carries out at the
+// end of the frame from the scene table the host fills (EngineHost.RegisterScene).
 namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
@@ -19,7 +10,7 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        public static void LoadScene(string sceneName) { }
+        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        public static void LoadScene(string sceneName, LoadSceneMode mode) { EngineHost.QueueLoad(sceneName, mode); }
     }
-
 }

@@ -1,13 +1,7 @@
+// Stand-in for StrangeIoC's [Inject] attribute: marks the public settable properties that an Injector fills by type.
 using System;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
-using strange.extensions.signal.impl;
-using strange.extensions.mediation.impl;
-using strange.extensions.command.impl;
 
+[AttributeUsage(AttributeTargets.Property)]
 public class InjectAttribute : Attribute
 {
 }

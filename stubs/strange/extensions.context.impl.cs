@@ -1,18 +1,65 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
+// Stand-in for StrangeIoC's context and context view: a context owns its binders, runs mapBindings then
+// postBindings when constructed, and has the first context as its parent.
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
+using strange.extensions.command.impl;
+using strange.extensions.injector.impl;
 using strange.extensions.mediation.impl;
-using strange.extensions.signal.impl;
 
 namespace strange.extensions.context.impl
 {
     public class ContextView : MonoBehaviour
     {
+        public Context context { get; internal set; }
+
+        // The context is forgotten with its view.
+        protected virtual void OnDestroy()
+        {
+            if (context != null) context.Forget();
+            context = null;
+        }
+    }
+
+    public class Context
+    {
+        static Context first;
+
+        // The first context while its view lives (a context built without a view stays).
+        internal static Context firstContext
+        {
+            get
+            {
+                if (first != null && !ReferenceEquals(first.contextView, null) && !first.contextView) first = null;
+                return first;
+            }
+        }
+
+        internal readonly ContextView contextView;
+        internal readonly Context parent;
+
+        public Context(ContextView view)
+        {
+            contextView = view;
+            if (!ReferenceEquals(view, null)) view.context = this;
+            parent = firstContext;
+            if (parent == null) first = this;
+            injectionBinder = new InjectionBinder(this);
+            mediationBinder = new MediationBinder(injectionBinder);
+            commandBinder = new CommandBinder(injectionBinder);
+            mapBindings();
+            postBindings();
+        }
+
+        protected internal InjectionBinder injectionBinder { get; }
+        protected internal MediationBinder mediationBinder { get; }
+        protected internal CommandBinder commandBinder { get; }
+
+        protected virtual void mapBindings() { }
+        protected virtual void postBindings() { }
+
+        internal void Forget()
+        {
+            if (first == this) first = null;
+        }
     }
 
 }

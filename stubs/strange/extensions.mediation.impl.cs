@@ -1,27 +1,114 @@
+// Stand-in for StrangeIoC's views, mediators and mediation binder: a view registers with its context when it wakes,
+// is injected, and gets the mediators bound to its type added to its GameObject.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
 using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
+using strange.extensions.injector.impl;
 
 namespace strange.extensions.mediation.impl
 {
     public class Mediator : MonoBehaviour
     {
+        internal virtual void SetView(View view) { }
         public virtual void OnRegister() { }
         public virtual void OnRemove() { }
     }
 
     public class View : MonoBehaviour
     {
-        protected virtual void Awake() { }
-        protected virtual void Start() { }
-        protected virtual void OnDestroy() { }
+        [NonSerialized]
+        Context context;
+
+        [NonSerialized]
+        List<Component> mediators;
+
+        // Registers in Awake; views whose Awake skips base register in Start.
+        protected virtual void Awake()
+        {
+            if (context == null) BubbleToContext(false);
+        }
+
+        protected virtual void Start()
+        {
+            if (context == null) BubbleToContext(true);
+        }
+
+        protected virtual void OnDestroy()
+        {
+            if (context == null) return;
+            context = null;
+            foreach (Component mediator in mediators)
+            {
+                if (mediator is Mediator m) m.OnRemove();
+            }
+        }
+
+        // The context of the nearest ContextView among the parents, else the first context.
+        void BubbleToContext(bool finalTry)
+        {
+            ContextView contextView = GetComponentInParent<ContextView>();
+            Context found = !ReferenceEquals(contextView, null) && contextView.context != null ? contextView.context : Context.firstContext;
+            if (found == null)
+            {
+                if (finalTry) Debug.LogError("View " + GetType().Name + " on " + name + " found no context");
+                return;
+            }
+            context = found;
+            mediators = found.mediationBinder.Mediate(this);
+        }
+    }
+
+    public class MediationBinder
+    {
+        readonly InjectionBinder injectionBinder;
+        readonly Dictionary<Type, MediationBinding> bindings = new Dictionary<Type, MediationBinding>();
+
+        internal MediationBinder(InjectionBinder injectionBinder)
+        {
+            this.injectionBinder = injectionBinder;
+        }
+
+        public MediationBinding Bind<T>()
+        {
+            MediationBinding binding = new MediationBinding();
+            bindings[typeof(T)] = binding;
+            return binding;
+        }
+
+        // Injects the view, then adds, injects and registers the mediators bound to its type (or nearest base type).
+        internal List<Component> Mediate(View view)
+        {
+            injectionBinder.injector.Inject(view);
+            List<Component> mediators = new List<Component>();
+            MediationBinding binding = null;
+            for (Type type = view.GetType(); binding == null && typeof(View).IsAssignableFrom(type); type = type.BaseType)
+            {
+                bindings.TryGetValue(type, out binding);
+            }
+            if (binding == null) return mediators;
+            foreach (Type type in binding.mediators)
+            {
+                Component mediator = view.gameObject.AddComponent(type);
+                mediators.Add(mediator);
+                Mediator m = mediator as Mediator;
+                m?.SetView(view);
+                injectionBinder.injector.Inject(mediator);
+                m?.OnRegister();
+            }
+            return mediators;
+        }
+    }
+
+    public class MediationBinding
+    {
+        internal readonly List<Type> mediators = new List<Type>();
+
+        public MediationBinding To<T>()
+        {
+            mediators.Add(typeof(T));
+            return this;
+        }
     }
 
 }

@@ -1,33 +1,71 @@
+// Stand-in for StrangeIoC's signals: typed listener lists, plus the hook through which the command binder runs
+// the commands bound to a signal.
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
 
 namespace strange.extensions.signal.impl
 {
-    public class Signal
+    public class BaseSignal
     {
-        public void AddListener(Action callback) { }
-        public void RemoveListener(Action callback) { }
-        public void Dispatch() { }
+        readonly List<Action<Type[], object[]>> commandListeners = new List<Action<Type[], object[]>>();
+
+        // Listener of the command binder: the declared argument types and the dispatched values.
+        internal void AddCommandListener(Action<Type[], object[]> listener)
+        {
+            commandListeners.Add(listener);
+        }
+
+        // Listeners added or removed during a dispatch take effect from the next dispatch.
+        internal static void Call<TAction>(List<TAction> listeners, Action<TAction> call)
+        {
+            foreach (TAction listener in listeners.ToArray()) call(listener);
+        }
+
+        internal static void AddUnique<TAction>(List<TAction> listeners, TAction listener)
+        {
+            if (!listeners.Contains(listener)) listeners.Add(listener);
+        }
+
+        protected void DispatchToCommands(Type[] types, object[] values)
+        {
+            Call(commandListeners, l => l(types, values));
+        }
     }
 
-    public class Signal<T, U>
+    public class Signal : BaseSignal
     {
-        public void Dispatch(T type1, U type2) { }
+        readonly List<Action> listeners = new List<Action>();
+
+        public void AddListener(Action callback) { AddUnique(listeners, callback); }
+        public void RemoveListener(Action callback) { listeners.Remove(callback); }
+
+        public void Dispatch()
+        {
+            Call(listeners, l => l());
+            DispatchToCommands(Type.EmptyTypes, new object[0]);
+        }
     }
 
-    public class Signal<T>
+    public class Signal<T, U> : BaseSignal
     {
-        public void AddListener(Action<T> callback) { }
-        public void RemoveListener(Action<T> callback) { }
-        public void Dispatch(T type1) { }
+        public void Dispatch(T type1, U type2)
+        {
+            DispatchToCommands(new[] { typeof(T), typeof(U) }, new object[] { type1, type2 });
+        }
+    }
+
+    public class Signal<T> : BaseSignal
+    {
+        readonly List<Action<T>> listeners = new List<Action<T>>();
+
+        public void AddListener(Action<T> callback) { AddUnique(listeners, callback); }
+        public void RemoveListener(Action<T> callback) { listeners.Remove(callback); }
+
+        public void Dispatch(T type1)
+        {
+            Call(listeners, l => l(type1));
+            DispatchToCommands(new[] { typeof(T) }, new object[] { type1 });
+        }
     }
 
 }

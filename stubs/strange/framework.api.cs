@@ -1,15 +1,4 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
-using UnityEngine.EventSystems;
-using UnityEngine.SceneManagement;
-using strange.extensions.mediation.impl;
-using strange.extensions.context.impl;
-using strange.extensions.signal.impl;
-
+// Stand-in for StrangeIoC's strange.framework.api: the instance-provider interface of the injection binder.
 namespace strange.framework.api
 {
     public interface IInstanceProvider
