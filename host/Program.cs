@@ -15,18 +15,7 @@ public static class Program
 
     public static int Main(string[] args)
     {
-        Scenes.RegisterAll();
-        string start = args.Length > 0 && args[0] != "MapEditor" ? args[0] : "MainLoader";
-        EngineHost.Boot(start);
-        if (start == "MainLoader")
-        {
-            RunUntil(() => EngineHost.LoadedScenes().Any(s => FirstScreens.Contains(s)), 600);
-            if (args.Length > 0 && args[0] == "MapEditor")
-            {
-                SceneManager.LoadScene("MapEditor", LoadSceneMode.Additive);
-                EngineHost.Frame();
-            }
-        }
+        Start(args);
         string line;
         while (!EngineHost.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -39,6 +28,25 @@ public static class Program
         return 0;
     }
 
+    // Registers the scenes and boots: MainLoader (or the scene named first), run until the first screen is up
+    // (then MapEditor over it when asked), and one frame more, so the screen's Start has run.
+    public static void Start(string[] args)
+    {
+        Scenes.RegisterAll();
+        string start = args.Length > 0 && args[0] != "MapEditor" ? args[0] : "MainLoader";
+        EngineHost.Boot(start);
+        if (start == "MainLoader")
+        {
+            RunUntil(() => EngineHost.LoadedScenes().Any(s => FirstScreens.Contains(s)), 600);
+            if (args.Length > 0 && args[0] == "MapEditor")
+            {
+                SceneManager.LoadScene("MapEditor", LoadSceneMode.Additive);
+                EngineHost.Frame();
+            }
+        }
+        EngineHost.Frame();
+    }
+
     static void RunUntil(Func<bool> done, int maxFrames)
     {
         for (int i = 0; i < maxFrames && !done() && !EngineHost.QuitRequested; i++) EngineHost.Frame();
@@ -49,14 +57,33 @@ public static class Program
         for (int i = 0; i < count && !EngineHost.QuitRequested; i++) EngineHost.Frame();
     }
 
+    // PATH as EngineHost.Find takes it; a part NAME[N] is the Nth (from 0) of the objects called NAME there,
+    // for the copies a prefab leaves under one parent.
     static GameObject Find(string path)
     {
-        var go = EngineHost.Find(path);
+        var go = path.Contains('[') ? FindIndexed(path.Split('/')) : EngineHost.Find(path);
         if (go == null) throw new ArgumentException("no object at " + path);
         return go;
     }
 
-    static void Run(string[] a)
+    static GameObject FindIndexed(string[] parts)
+    {
+        var candidates = EngineHost.Roots().Select(r => r.transform);
+        Transform found = null;
+        foreach (var part in parts)
+        {
+            string name = part;
+            int index = 0, open = part.LastIndexOf('[');
+            if (open > 0 && part.EndsWith("]") && int.TryParse(part.Substring(open + 1, part.Length - open - 2), out index))
+                name = part.Substring(0, open);
+            found = candidates.Where(t => t.gameObject.name == name).Skip(index).FirstOrDefault();
+            if (found == null) return null;
+            candidates = Enumerable.Range(0, found.childCount).Select(found.GetChild);
+        }
+        return found.gameObject;
+    }
+
+    public static void Run(params string[] a)
     {
         switch (a[0])
         {
@@ -132,6 +159,7 @@ public static class Program
         var go = t.gameObject;
         var line = new StringBuilder(new string(' ', depth * 2)).Append(go.name);
         if (!go.activeSelf) line.Append(" [inactive]");
+        if (go.GetComponents<Graphic>().Any(g => !g.enabled)) line.Append(" [disabled]");
         var text = TextOf(go);
         if (text != null) line.Append(" \"").Append(text).Append('"');
         var button = go.GetComponent<Button>();

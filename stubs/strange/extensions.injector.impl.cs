@@ -129,7 +129,7 @@ namespace strange.extensions.injector.impl
         {
             if (isValue || (singleton && value != null))
             {
-                if (!injected)
+                if (!injected && value != null)
                 {
                     injected = true;
                     owner.injector.Inject(value);

@@ -55,7 +55,8 @@ namespace strange.extensions.mediation.impl
                 return;
             }
             context = found;
-            mediators = found.mediationBinder.Mediate(this);
+            mediators = new List<Component>();
+            found.mediationBinder.Mediate(this, mediators);
         }
     }
 
@@ -77,16 +78,15 @@ namespace strange.extensions.mediation.impl
         }
 
         // Injects the view, then adds, injects and registers the mediators bound to its type (or nearest base type).
-        internal List<Component> Mediate(View view)
+        internal void Mediate(View view, List<Component> mediators)
         {
             injectionBinder.injector.Inject(view);
-            List<Component> mediators = new List<Component>();
             MediationBinding binding = null;
             for (Type type = view.GetType(); binding == null && typeof(View).IsAssignableFrom(type); type = type.BaseType)
             {
                 bindings.TryGetValue(type, out binding);
             }
-            if (binding == null) return mediators;
+            if (binding == null) return;
             foreach (Type type in binding.mediators)
             {
                 Component mediator = view.gameObject.AddComponent(type);
@@ -96,7 +96,6 @@ namespace strange.extensions.mediation.impl
                 injectionBinder.injector.Inject(mediator);
                 m?.OnRegister();
             }
-            return mediators;
         }
     }
 
