@@ -20,7 +20,7 @@ public static partial class Scenes
         var touchPanel = NewStretched("TouchPanel", root);
         var touchImage = touchPanel.AddComponent<Image>();
         touchImage.color = new Color(0, 0, 0, 0);
-        var pauseText = NewLocalizedText("PauseText", touchPanel, Category.UI, "PAUSED_TEXT", true, 600, 120);
+        var pauseText = NewLocalizedText("PauseText", touchPanel, Category.Gameplay, "PAUSED_TEXT", true, 600, 120);
         pauseText.color = new Color(1, 1, 1, 0);
         var touch = touchPanel.AddComponent<TouchPanelView>();
         EngineHost.SetField(touch, "image", touchImage);
@@ -36,7 +36,7 @@ public static partial class Scenes
         EngineHost.SetField(ui, "timerText", NewText("Timer", elapsed, "00:00", 250, 100));
         var score = NewUI("Score", top, 250, 100, -400, -100);
         EngineHost.SetField(ui, "scorePanel", score);
-        NewLocalizedText("Label", score, Category.UI, "SCORE_TEXT", true, 250, 50, 0, 40);
+        NewLocalizedText("Label", score, Category.Gameplay, "SCORE_TEXT", true, 250, 50, 0, 40);
         EngineHost.SetField(ui, "scoreText", NewText("Value", score, "0", 250, 50, 0, -20));
         var coins = NewImage("Coins", top, "coins", 250, 100, 400, 0).gameObject;
         EngineHost.SetField(ui, "coinsPanel", coins);
@@ -146,7 +146,7 @@ public static partial class Scenes
         logo.gameObject.AddComponent<LogoView>();
 
         GameplayPauseMenu(root);
-        GameplayLevelResults(root);
+        EngineHost.SetField(ui, "levelResultDialog", GameplayLevelResults(root).gameObject);
     }
 
     // A coins-spending button: a CoinsButtonView for that power-up (Normal: the coins shop) with the click sound.
@@ -164,6 +164,7 @@ public static partial class Scenes
         var button = NewButton(name, parent, sprite, null, 150, 150, x);
         button.interactable = false;
         button.image.color = new Color(1, 1, 1, 0);
+        button.image.raycastTarget = false;
         button.transform.localScale = Vector3.zero;
         var view = button.gameObject.AddComponent<BottomPanelAnimatedButtonView>();
         EngineHost.SetField(view, "startingPositionTransform", start);
@@ -181,21 +182,21 @@ public static partial class Scenes
         var script = NewUI("PauseMenuUI", root, ScreenWidth, ScreenHeight).AddComponent<UIScript>();
         NewButton("Pause", script.gameObject, "pause", script.GamePause, 120, 120, 0, 860);
         var pauseMenu = NewImage("PauseMenu", script.gameObject, "pause_menu", 600, 500).gameObject;
-        NewLocalizedText("Title", pauseMenu, Category.UI, "PAUSED_TEXT", true, 500, 100, 0, 150);
+        NewLocalizedText("Title", pauseMenu, Category.Gameplay, "PAUSED_TEXT", true, 500, 100, 0, 150);
         NewButton("Resume", pauseMenu, "resume", script.GamePlayAfterPause, 300, 100, 0, 0);
-        NewLabelledButton("Exit", pauseMenu, Category.UI, "EXIT_TEXT", script.GameExit, 300, 100, 0, -150);
+        NewLabelledButton("Exit", pauseMenu, Category.Gameplay, "EXIT_TEXT", script.GameExit, 300, 100, 0, -150);
         pauseMenu.SetActive(false);
         script.PasueMenu = pauseMenu;
     }
 
     // The results dialog (LevelResultsScript parks it above the screen until a level ends): score, result, time,
     // best score, three stars, the action button (Next level / Try again) and Exit.
-    static void GameplayLevelResults(GameObject root)
+    static LevelResultsScript GameplayLevelResults(GameObject root)
     {
         var results = NewStretched("LevelResults", root).AddComponent<LevelResultsScript>();
         var dialog = NewImage("Dialog", results.gameObject, "results_dialog", 400, 600).gameObject;
         results.dialog = dialog;
-        results.dialogText = NewLocalizedText("Title", dialog, Category.UI, "SCORE_TEXT", true, 360, 60, 0, 250);
+        results.dialogText = NewLocalizedText("Title", dialog, Category.Gameplay, "SCORE_TEXT", true, 360, 60, 0, 250);
         results.scoreText = NewText("Score", dialog, "", 360, 60, 0, 190);
         results.resultText = NewText("Result", dialog, "", 360, 60, 0, 130);
         results.starsImages = new Image[3];
@@ -206,6 +207,7 @@ public static partial class Scenes
         results.bestScoreText = NewText("BestScore", dialog, "", 360, 50, 0, -90);
         results.actionBtn = NewButton("Action", dialog, "button", results.rightButtonClicked, 300, 80, 0, -170);
         results.buttonText = NewText("Text", results.actionBtn.gameObject, LocalizationService.GetLocalization("NEXT_LEVEL"), 300, 80);
-        results.exitBtn = NewLabelledButton("Exit", dialog, Category.UI, "EXIT_TEXT", results.exitButtonClicked, 300, 60, 0, -260);
+        results.exitBtn = NewLabelledButton("Exit", dialog, Category.Gameplay, "EXIT_TEXT", results.exitButtonClicked, 300, 60, 0, -260);
+        return results;
     }
 }

@@ -15,6 +15,9 @@ public static partial class Scenes
         EngineHost.RegisterScene("GDPR", GDPRScene);
         EngineHost.RegisterScene("OnBoarding", OnBoardingScene);
         EngineHost.RegisterScene("LevelSelector", LevelSelectorScene);
+        EngineHost.RegisterScene("Gameplay", GameplayScene);
+        EngineHost.RegisterScene("GameplayUI", GameplayUIScene);
+        EngineHost.RegisterScene("MapEditor", MapEditorScene);
     }
 
     // Screen size of the UI canvases (the stand-in camera's screen).

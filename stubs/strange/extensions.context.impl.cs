@@ -54,7 +54,17 @@ namespace strange.extensions.context.impl
         protected internal CommandBinder commandBinder { get; }
 
         protected virtual void mapBindings() { }
-        protected virtual void postBindings() { }
+        // As StrangeIoC does, the views under the context view (inactive ones too) are mediated before the launch;
+        // the active ones wake first, as in a scene whose views woke before their context.
+        protected virtual void postBindings()
+        {
+            if (ReferenceEquals(contextView, null)) return;
+            foreach (View view in contextView.GetComponentsInChildren<View>(true))
+            {
+                if (view.enabled && EngineHost.IsLive(view.gameObject)) EngineHost.Wake(view);
+                view.RegisterEarly();
+            }
+        }
 
         internal void Forget()
         {

@@ -34,6 +34,12 @@ namespace strange.extensions.mediation.impl
             if (context == null) BubbleToContext(true);
         }
 
+        // A view under a context view that has not woken yet registers when that context's bindings are done.
+        internal void RegisterEarly()
+        {
+            if (context == null) BubbleToContext(false);
+        }
+
         protected virtual void OnDestroy()
         {
             if (context == null) return;

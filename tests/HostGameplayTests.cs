@@ -1,0 +1,202 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using strange.extensions.context.impl;
+using strange.framework.api;
+using BI.Localization;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+// The level, its UI and the map editor through the scenes as the host builds them, driven by host commands.
+[Collection("Engine")]
+public class HostGameplayTests
+{
+    static GamePlayControllerScript Game => GamePlayControllerScript.instance;
+
+    static void Start(params string[] args)
+    {
+        EngineHost.Reset();
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "host-gameplay-" + Guid.NewGuid()));
+        GamePlayControllerScript.instance = null;
+        Program.Start(args);
+    }
+
+    // A new player picks IQ 10, level 1 in the LevelSelector.
+    static void StartLevel()
+    {
+        Start();
+        SceneManager.LoadScene("LevelSelector");
+        Program.Run("frames", "2");
+        Program.Run("click", "Canvas/LevelSelection/Viewport/Content/UnlockedPackage(Clone)");
+        Program.Run("frames", "40");
+        Program.Run("click", "Canvas/Levels/Content/Buttons/UnlockedLevel(Clone)");
+        Program.Run("frames", "3");
+    }
+
+    static GameObject Find(string path) => EngineHost.Find(path);
+    static GamePiece Piece(int x, int y) => Find("Grid/Piece" + x + "_" + y).GetComponent<GamePiece>();
+    static string Text(string path) => Find(path).GetComponent<Text>().text;
+
+    static int Apply(int sum, GamePiece p) =>
+        p.pieceOperator == "+" ? sum + p.pieceValue : p.pieceOperator == "-" ? sum - p.pieceValue :
+        p.pieceOperator == "*" ? sum * p.pieceValue : sum / p.pieceValue;
+
+    // The target becomes what the two bottom pieces of column x give; down on one, enter the other, up.
+    static void Match(int x)
+    {
+        EngineHost.SetField(Game, "intCurrentNumberToMatch", Apply(Apply(0, Piece(x, 0)), Piece(x, 1)));
+        Program.Run("mouse", "Grid/Piece" + x + "_0", "down");
+        Program.Run("mouse", "Grid/Piece" + x + "_1", "enter");
+        Program.Run("mouse", "Grid/Piece" + x + "_0", "up");
+    }
+
+    static void OpenMenu()
+    {
+        Program.Run("click", "GameplayUI/MenuButton");
+        Program.Run("wait", "1");
+    }
+
+    [Fact]
+    public void LevelStartsWithTargetPiecesAndRunningTimers()
+    {
+        StartLevel();
+        Assert.Equal(Game.GetCurrentNumberToMatch().ToString(), Text("GameplayUI/TopPanel/Target"));
+        Assert.Equal(15, Find("Grid").transform.childCount);
+        Assert.EndsWith(Piece(0, 0).pieceValue.ToString(), Find("Grid/Piece0_0/label").GetComponent<TextMesh>().text);
+        Program.Run("wait", "1.5");
+        Assert.Equal("00:01", Text("GameplayUI/TopPanel/TimeElapsed/Timer"));
+        Assert.True(Find("GameplayUI/SpawnTimers/leftTimerImage").GetComponent<Image>().fillAmount > 0.2f);
+        Program.Run("wait", "5"); // a row every 6 s at IQ 10 level 1
+        Assert.NotNull(Find("Grid/Piece0_3"));
+    }
+
+    [Fact]
+    public void MatchClearsPiecesDropsTheOnesAboveAndFillsTheTurnBar()
+    {
+        StartLevel();
+        var above = Piece(0, 2);
+        Match(0);
+        Assert.Equal(10, Game.GetCurrentLevelScore());
+        Assert.Same(above, Piece(0, 0));
+        Program.Run("wait", "0.5");
+        Assert.Equal(1 / 3f, Find("GameplayUI/TopPanel/TurnBar").GetComponent<Image>().fillAmount, 3);
+
+        Program.Run("mouse", "Grid/Piece1_0", "down");
+        Assert.Single(Game.grid.pressedPieces);
+        Program.Run("click", "GameplayUI/RestartSelection");
+        Assert.Empty(Game.grid.pressedPieces);
+    }
+
+    [Fact]
+    public void WinningShowsTheResultsDialogAndNextLevelLoadsIt()
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try
+        {
+            StartLevel();
+            Match(0); Match(1); Match(2);
+            Program.Run("wait", "1");
+        }
+        finally { Console.SetOut(console); }
+        Assert.Equal("IS_PASSED", Game.GetGameState());
+        Assert.Equal(0, Find("GameplayUI/LevelResults").transform.localPosition.y, 1);
+        Assert.Equal("30", Text("GameplayUI/LevelResults/Dialog/Score"));
+        // 6 operations over 3 turns: 2 stars
+        Assert.Equal(LocalizationService.GetLocalization("LEVEL_RESULT_2"), Text("GameplayUI/LevelResults/Dialog/Result"));
+        Assert.Equal("star_1", Find("GameplayUI/LevelResults/Dialog/Star1").GetComponent<Image>().sprite.name);
+        Assert.Equal("star_0", Find("GameplayUI/LevelResults/Dialog/Star2").GetComponent<Image>().sprite.name);
+        Assert.Contains("[social]", output.ToString());
+
+        Program.Run("click", "GameplayUI/LevelResults/Dialog/Action");
+        Program.Run("frames", "2");
+        Assert.Equal(1, Game.levelManager.getCurrentLevelIndex());
+        Assert.Equal("IS_PLAYING", Game.GetGameState());
+    }
+
+    [Fact]
+    public void FullColumnFailsTheLevelOnceWithTryAgain()
+    {
+        StartLevel();
+        Program.Run("wait", "31"); // 4 rows fill the 7, the 5th cannot enter
+        Assert.Equal("IS_FAILED", Game.GetGameState());
+        Assert.Equal(LocalizationService.GetLocalization("TRY_AGAIN"), Text("GameplayUI/LevelResults/Dialog/Action/Text"));
+        Assert.Equal(1, Game.playerSave.levelsPlayed);
+    }
+
+    [Fact]
+    public void RemoveAdsOpensTheStoreWindowAndAnUnpaidBuyEndsInTheErrorWindow()
+    {
+        StartLevel();
+        OpenMenu();
+        Program.Run("click", "GameplayUI/BottomPanel/RemoveAds");
+        Assert.True(Find("IAPWindow(Clone)").activeSelf);
+        Program.Run("click", "IAPWindow(Clone)/Panel/NoAds");
+        Program.Run("frames", "30");
+        Assert.True(Find("ErrorWindow(Clone)").activeSelf);
+        Assert.False(Find("IAPWindow(Clone)").activeSelf);
+        Assert.False(Game.playerSave.noAds);
+    }
+
+    [Fact]
+    public void PaidRemoveAdsSavesNoAdsReportsOnceAndTurnsTheButtonOff()
+    {
+        StartLevel();
+        OpenMenu();
+        Program.Run("click", "GameplayUI/BottomPanel/RemoveAds");
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        StandInStore.paid = true;
+        try
+        {
+            Program.Run("click", "IAPWindow(Clone)/Panel/NoAds");
+            Program.Run("frames", "30");
+        }
+        finally { StandInStore.paid = false; Console.SetOut(console); }
+        Assert.True(Game.playerSave.noAds);
+        Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("[analytics] itemBought"));
+        Assert.False(Find("IAPWindow(Clone)").activeSelf);
+        Assert.False(Find("GameplayUI/BottomPanel/RemoveAds").GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void SoundButtonCyclesBothSfxMusicNone()
+    {
+        StartLevel();
+        OpenMenu();
+        var view = Find("GameplayUI/BottomPanel/Sound").GetComponent<SoundButtonView>();
+        var modes = Enumerable.Range(0, 4).Select(_ =>
+        {
+            Program.Run("click", "GameplayUI/BottomPanel/Sound");
+            return view.mMode + ":" + Game.playerSave.sfxEnabled + "," + Game.playerSave.musicEnabled;
+        }).ToArray();
+        Assert.Equal(new[] { "Sfx:True,False", "Music:False,True", "None:False,False", "Both:True,True" }, modes);
+    }
+
+    [Fact]
+    public void MapEditorGivesTileIdsConnectsTilesAndPlaysTheEditedMap()
+    {
+        Start("MapEditor");
+        var tiles = Enumerable.Range(0, 6).Select(i => Find("MapEditor/EditorMap/Tiles/Tile" + i).GetComponent<EditorTileView>()).ToArray();
+        Assert.Equal(Enumerable.Range(0, 6), tiles.Select(t => t.id).OrderBy(id => id));
+        Program.Run("click", "MapEditor/EditorMap/Tiles/Tile0");
+        Program.Run("click", "MapEditor/EditorMap/Tiles/Tile1");
+        Assert.True(tiles[0].HasConnection(tiles[1].id) && tiles[1].HasConnection(tiles[0].id));
+        Assert.Single(tiles[0].connectionViews);
+
+        Program.Run("click", "MapEditor/Buttons/Play");
+        Program.Run("frames", "3");
+        Assert.DoesNotContain("MapEditor", EngineHost.LoadedScenes());
+        var context = UnityEngine.Object.FindObjectOfType<MainContextView>().context;
+        var binder = (IInstanceProvider)typeof(Context).GetProperty("injectionBinder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+        var map = binder.GetInstance<GameplayWrapper>().mapModel;
+        Assert.Equal(6, map.tiles.Count);
+        Assert.Equal(-1, binder.GetInstance<CurrentGameplayInfo>().currentLevelID);
+    }
+}
