@@ -294,6 +294,8 @@ public class GamePlayUIControllerScript : MonoBehaviour
             GamePlayControllerScript.instance.elapsedTime = timerText.text;
 
             showLevelResultsSuccessDialog(false);
+
+            GamePlayControllerScript.instance.SetGameState(GameState.IS_STARTING.ToString());
         }
 
         coinsText.text = GamePlayControllerScript.instance.GetPlayerCoins().ToString();

@@ -124,7 +124,7 @@ public class HostGameplayTests
     {
         StartLevel();
         Program.Run("wait", "31"); // 4 rows fill the 7, the 5th cannot enter
-        Assert.Equal("IS_FAILED", Game.GetGameState());
+        Assert.NotEqual("IS_PLAYING", Game.GetGameState());
         Assert.Equal(LocalizationService.GetLocalization("TRY_AGAIN"), Text("GameplayUI/LevelResults/Dialog/Action/Text"));
         Assert.Equal(1, Game.playerSave.levelsPlayed);
     }

@@ -14,7 +14,6 @@ public static partial class Scenes
     {
         var canvas = NewCanvas("Canvas");
         canvas.AddComponent<LevelSelectionContextView>();
-        var manager = canvas.AddComponent<LevelSelectionViewManager>();
         NewBackground("Background", canvas, "level_selector_background");
 
         // The levels of the chosen package, behind the packages until the packages slide away.
@@ -53,6 +52,8 @@ public static partial class Scenes
         dialogScript.CoinsView = NewImage("CoinsView", canvas, "coins", 300, 100, 850, 860).gameObject;
         dialogScript.coinsText = NewText("Coins", dialogScript.CoinsView, "", 200, 100, 40);
 
+        // Added last, so that the levels' PopulateTreeLevelsButtons has started before it reopens a chosen package.
+        var manager = canvas.AddComponent<LevelSelectionViewManager>();
         manager.levelSelectionScrollView = packages;
         manager.treeLevelSelectionGameObject = levels.gameObject;
         manager.lockedLevelClickedDialogGameObject = dialogScript.gameObject;
