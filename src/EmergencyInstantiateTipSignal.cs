@@ -1,3 +1,3 @@
-public class EmergencyInstantiateTipSignal : strange.extensions.signal.impl.Signal<int>
-{
-}
+using strange.extensions.signal.impl;
+
+public class EmergencyInstantiateTipSignal : Signal<int> {}

@@ -1,3 +1,3 @@
-public class GameplayModelWonSignal : strange.extensions.signal.impl.Signal
-{
-}
+using strange.extensions.signal.impl;
+
+public class GameplayModelWonSignal : Signal {}

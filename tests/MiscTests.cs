@@ -44,7 +44,7 @@ public class MiscTests
         return go.AddComponent<T>();
     }
 
-    // A (re)start of the game's MainContext scene as the host builds it; its first frame initializes the save.
+    // A (re)start of the game's MainContext scene as the host builds it, run until its first screen is up.
     static PlayerSave StartGame(Action<PlayerSave> beforeInitialize = null)
     {
         EngineHost.Reset();
@@ -52,7 +52,7 @@ public class MiscTests
         EngineHost.Boot("MainContext");
         var save = UnityEngine.Object.FindObjectOfType<PlayerSave>();
         beforeInitialize?.Invoke(save);
-        EngineHost.Frame();
+        for (int i = 0; i < 600 && EngineHost.LoadedScenes().Count() < 2; i++) EngineHost.Frame();
         return save;
     }
 

@@ -325,6 +325,7 @@ namespace UnityEngine
             if (!go.m_ActiveSelf) return;
             foreach (Component c in go.m_Components.ToArray())
                 if (c is MonoBehaviour mb && !mb.m_Destroyed && IsLive(go)) Wake(mb);
+                else if (c is ParticleSystem ps && IsLive(go)) ps.Play();
             foreach (Transform child in go.transform.m_Children.ToArray()) ActivateTree(child.m_GameObject);
         }
 
@@ -525,6 +526,8 @@ namespace UnityEngine
             var made = components.Where(c => c.m_Seq >= firstSeq).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in made.Where(c => c is strange.extensions.context.impl.ContextView).Concat(made.Where(c => !(c is strange.extensions.context.impl.ContextView))))
                 if (!mb.m_Destroyed && IsLive(mb.m_GameObject)) Wake(mb);
+            foreach (ParticleSystem ps in components.Where(c => c.m_Seq >= firstSeq).OfType<ParticleSystem>().ToList())
+                if (IsLive(ps.m_GameObject)) ps.Play();
             Print("scene", "loaded " + name);
         }
 

@@ -55,7 +55,8 @@ namespace UnityEngine
     {
     }
 
-    // Alive from Play for `duration` seconds of game time, or until Stop.
+    // Alive from Play for `duration` seconds of game time, or until Stop. As with Unity's default playOnAwake, it
+    // plays when its object comes live (instantiated, activated, or loaded with its scene).
     public class ParticleSystem : Component
     {
         public float duration = 1;
