@@ -300,7 +300,7 @@ public class LevelsData
 
 		if (levelIndex == 9)
 		{
-			SetIsIqLevelLocked(iqLevel + 1, false);
+			if (iqLevel < LevelManager.maxIqLevelIndex) SetIsIqLevelLocked(iqLevel + 1, false);
 		}
 		else
 		{

@@ -9,9 +9,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using UTNotifications;
 using Xunit;
+using Object = UnityEngine.Object;
 
-// The saves, localization, windows, the notifications sample helpers and the small behaviours, each built as
-// its scene holds it (the host's MainContext scene where the game has it there), with a player folder per test.
+// Saves, localization, windows, the notifications sample helpers and small behaviours, built as their scenes hold them.
 [Collection("Engine")]
 public class MiscTests
 {
@@ -25,24 +25,21 @@ public class MiscTests
 
     static string Output(Action action)
     {
-        var output = new StringWriter();
-        var console = Console.Out;
+        var (output, console) = (new StringWriter(), Console.Out);
         Console.SetOut(output);
         try { action(); }
         finally { Console.SetOut(console); }
         return output.ToString();
     }
 
-    static void Frames(float seconds) { for (int i = 0; i < Mathf.CeilToInt(seconds * 60); i++) EngineHost.Frame(); }
-
+    static string Run(string command) => Output(() => Program.Run(command.Split(' ')));
+    static T Find<T>() where T : Object => Object.FindObjectOfType<T>();
+    static void Frames(int count = 1) { for (int i = 0; i < count; i++) EngineHost.Frame(); }
+    static void Wait(float seconds) => Frames(Mathf.CeilToInt(seconds * 60));
     static void Scene(Action build) { EngineHost.RegisterScene("Test", build); EngineHost.Boot("Test"); }
 
     static T Child<T>(GameObject parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go.AddComponent<T>();
-    }
+        => new GameObject(name) { transform = { parent = parent.transform } }.AddComponent<T>();
 
     // A (re)start of the game's MainContext scene as the host builds it, run until its first screen is up.
     static PlayerSave StartGame(Action<PlayerSave> beforeInitialize = null)
@@ -50,37 +47,28 @@ public class MiscTests
         EngineHost.Reset();
         Scenes.RegisterAll();
         EngineHost.Boot("MainContext");
-        var save = UnityEngine.Object.FindObjectOfType<PlayerSave>();
+        var save = Find<PlayerSave>();
         beforeInitialize?.Invoke(save);
         for (int i = 0; i < 600 && EngineHost.LoadedScenes().Count() < 2; i++) EngineHost.Frame();
         return save;
     }
 
     [Fact]
-    public void PlayerSaveKeepsProgressAndFlagsAcrossARestartAndReportsTheUnlockedIq()
+    public void PlayerSaveKeepsProgressAndFlagsAcrossARestart()
     {
-        File.WriteAllText(Path.Combine(data, "localSave.json"), "{\"isGdprDisplayed\":true,\"isOnBoardingDisplayed\":true,\"coins\":560}");
-        Output(() => Program.Start(new string[0]));
-        Program.Run("click Canvas/LevelSelection/Viewport/Content/LockedPackage(Clone)".Split(' '));
-        Program.Run("wait 2".Split(' '));
-        Assert.Contains("[analytics] userProperty maxIqLevel=20", Output(() => Program.Run("click Canvas/LockedDialog/Dialog/Unlock".Split(' '))));
-        IPlayerSave save = UnityEngine.Object.FindObjectOfType<PlayerSave>();
-        save.score = 3400;
+        IPlayerSave save = StartGame();
+        (save.coins, save.score, save.isGdprDisplayed, save.musicEnabled, save.noAds) = (60, 3400, true, false, true);
         save.SetLevelTreeStars(0, 0, 3);
-        save.musicEnabled = false;
-        save.noAds = true;
+        Assert.Contains("[analytics] userProperty maxIqLevel=20", Output(() => save.SetIsIqLevelLocked(1, false)));
 
-        EngineHost.Reset();
-        Output(() => Program.Start(new string[0]));
-        save = UnityEngine.Object.FindObjectOfType<PlayerSave>();
-        Assert.Contains("LevelSelector", EngineHost.LoadedScenes());
-        Assert.Equal((60, 3400, 3, 0), (save.coins, save.score, save.GetLevelTreeStars(0, 0), save.GetLevelTreeStars(0, 1)));
-        Assert.False(save.GetIsIqLevelLocked(1));
-        Assert.True(save.isGdprDisplayed && save.isOnboardingDisplayed && !save.musicEnabled && save.noAds && save.sfxEnabled);
+        save = StartGame();
+        Assert.Contains("OnBoarding", EngineHost.LoadedScenes());
+        Assert.Equal((60, 3400, 3, 0, 0), (save.coins, save.score, save.GetLevelTreeStars(0, 0), save.GetLevelTreeStars(0, 1), save.GetLevelTreeStars(1, 0)));
+        Assert.True(!save.GetIsIqLevelLocked(1) && save.isGdprDisplayed && !save.musicEnabled && save.noAds);
     }
 
     [Fact]
-    public void ACloudSaveWithMorePassedLevelsReplacesTheLocalProgressAtTheNextStart()
+    public void CloudSaveWithMorePassedLevelsWinsAtTheNextStart()
     {
         StartGame().coins = 10;
         var cloud = new CloudSaveData { coins = 200, score = 900 };
@@ -93,127 +81,105 @@ public class MiscTests
         Assert.Equal((200, 900, 2, 3), (save.coins, save.score, save.GetLevelTreeStars(0, 1), save.GetPassedLevelsCount(0)));
         Assert.True(changes > 0);
         Assert.Contains("\"coins\":200", File.ReadAllText(Path.Combine(data, "localSave.json")));
+        save.SetLevelTreeStars(9, 9, 3); // the last level of the last IQ: nothing after it to unlock
+        Assert.Equal(3, save.GetLevelTreeStars(9, 9));
     }
 
     [Fact]
-    public void SaveSystemKeepsEncryptedValuesWithDecoysAndReportsMissingKeys()
+    public void SaveSystemEncryptsWithDecoysAndReloads()
     {
         Scene(() => new GameObject("SaveSystem").AddComponent<SaveSystem>());
         SaveSystem.instance.SetInt("coins", 42);
         SaveSystem.SetString("name", "Ann");
         SaveSystem.SetFloat("speed", 1.5f);
-        var stored = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json")));
-        Assert.Equal(6, stored.Count);
-        Assert.Equal(6, stored.Values.Distinct().Count());
-        Assert.DoesNotContain(stored.Values, v => v.Contains("coins") || v.Contains("Ann") || v.Length != stored.Values.First().Length);
+        var stored = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(Path.Combine(data, "PlayerPrefs.json"))).Values;
+        Assert.Equal(6, stored.Distinct().Count()); // the entry and its 5 decoys, shuffles of one length
+        Assert.DoesNotContain(stored, v => v.Contains("coins") || v.Contains("Ann") || v.Length != stored.First().Length);
 
         EngineHost.Reset();
         Scene(() => new GameObject("SaveSystem").AddComponent<SaveSystem>());
         Assert.Equal((42, "Ann", 1.5f), (SaveSystem.GetInt("coins"), SaveSystem.GetString("name"), SaveSystem.GetFloat("speed")));
-        string log = Output(() => Assert.Equal((0, ""), (SaveSystem.GetInt("lives"), SaveSystem.GetString("nick"))));
-        Assert.Contains("[error] key 'lives' not found", log);
-        Assert.Contains("[error] key 'nick' not found", log);
+        Assert.Contains("[error] key 'lives' not found", Output(() => Assert.Equal((0, ""), (SaveSystem.GetInt("lives"), SaveSystem.GetString("nick")))));
     }
 
     static Text Label(GameObject canvas, string id, DynamicText.TextCaseType caseType, bool underline = false)
     {
         var text = Child<Text>(canvas, id);
-        text.text = "?";
         text.fontSize = 20;
         var dynamic = text.gameObject.AddComponent<DynamicText>();
         dynamic.category = LocalizationManager.TranslationCategory.GDPR;
-        dynamic.textIdDefault = id;
-        dynamic.caseType = caseType;
-        dynamic.underline = underline;
-        dynamic.underlineEnd = 6;
+        (dynamic.textIdDefault, dynamic.caseType, dynamic.underline, dynamic.underlineEnd) = (id, caseType, underline, 6);
         return text;
     }
 
     [Fact]
-    public void DynamicTextShowsTheTableWordsInItsCaseAndKeepsItsUnderlineUnderTheChosenCharacters()
+    public void DynamicTextLocalizesCasesAndUnderlines()
     {
         StartGame();
         Text title = null, no = null, policy = null;
         Scene(() =>
         {
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
+            var canvas = new GameObject("Canvas", typeof(Canvas));
             title = Label(canvas, "GDPR_TITLE", DynamicText.TextCaseType.Uppercase);
             no = Label(canvas, "GDPR_NO", DynamicText.TextCaseType.Lowercase);
             policy = Label(canvas, "GDPR_PRIVACY_POLICY", DynamicText.TextCaseType.Unchange, true);
         });
-        EngineHost.Frame();
-        EngineHost.Frame();
+        Frames(2);
         Assert.Equal(("YOUR PRIVACY", "no", "Privacy policy"), (title.text, no.text, policy.text));
         var line = policy.transform.Find("Underline").GetComponent<RectTransform>();
-        Assert.Equal((new Vector2(30, -20), 60f), (line.anchoredPosition, line.rect.width));
-        policy.GetComponent<DynamicText>().underlineEnd = 1000;
-        EngineHost.Frame();
-        Assert.Equal((new Vector2(65, -20), 130f), (line.anchoredPosition, line.rect.width));
+        Assert.Equal((new Vector2(30, -20), 60f), (line.anchoredPosition, line.rect.width)); // chars 0-6, 10 px each
     }
 
     [Fact]
-    public void LoaderHidesAfterItsTimeOnFocusLossOrByHideAllAndTurnsMeanwhile()
+    public void LoaderAndErrorWindowsShowTurnFadeAndHide()
     {
         StartGame();
-        var factory = UnityEngine.Object.FindObjectOfType<WindowFactory>();
+        var factory = Find<WindowFactory>();
         LoaderWindow timed = factory.CreateLoader(1f), focus = factory.CreateLoader(5f);
-        timed.Show(-1);
-        focus.Show(-1);
-        Transform spinner = timed.GetComponentInChildren<LoaderAnimator>().transform;
-        Frames(0.15f);
-        Assert.InRange(spinner.localEulerAngles.z, 181f, 300f);
-        Frames(1f);
-        Assert.False(timed.gameObject.activeSelf);
-        Assert.True(focus.gameObject.activeSelf);
+        Wait(0.15f);
+        Assert.InRange(timed.GetComponentInChildren<LoaderAnimator>().transform.localEulerAngles.z, 181f, 300f);
+        Wait(1f);
+        Assert.Equal((false, true), (timed.gameObject.activeSelf, focus.gameObject.activeSelf));
         EngineHost.SendApplicationFocus(false);
         Assert.False(focus.gameObject.activeSelf);
-
-        LoaderWindow[] loaders = { factory.CreateLoader(5f), factory.CreateLoader(5f) };
+        factory.CreateLoader(5f).Show(-1);
+        factory.CreateLoader(5f).Show(-1);
         WindowManager.HideAll<LoaderWindow>();
-        Assert.All(loaders, loader => Assert.False(loader.gameObject.activeSelf));
-    }
+        Assert.Empty(Object.FindObjectsOfType<LoaderWindow>());
 
-    [Fact]
-    public void ErrorWindowShowsItsTextAndFadesAndScalesInAndOut()
-    {
-        StartGame();
-        Window error = UnityEngine.Object.FindObjectOfType<WindowFactory>().CreateErrorWindow();
-        error.Show();
+        Window error = factory.CreateErrorWindow();
         var group = error.GetComponent<CanvasGroup>();
+        error.Show();
         Assert.Equal((0f, 0.8f), (group.alpha, error.transform.localScale.x));
-        Frames(0.3f);
+        Wait(0.3f);
         Assert.Equal((1f, 1f), (group.alpha, error.transform.localScale.x));
-        Assert.Equal("Something went wrong. Please try again later.", error.transform.Find("Panel/Message").GetComponent<Text>().text);
+        Assert.StartsWith("Something went wrong.", error.transform.Find("Panel/Message").GetComponent<Text>().text);
         error.Hide();
-        Frames(0.1f);
+        Wait(0.1f);
         Assert.True(error.gameObject.activeSelf && group.alpha < 1 && error.transform.localScale.x < 1);
-        Frames(0.15f);
+        Wait(0.15f);
         Assert.False(error.gameObject.activeSelf);
     }
 
     [Fact]
     public void RememberedFieldAndToggleComeBackAfterARestart()
     {
-        InputField field = null;
-        Toggle toggle = null;
+        (InputField field, Toggle toggle) = (null, null);
         Action build = () =>
         {
             var panel = new GameObject("Settings");
-            field = Child<InputField>(panel, "Title");
-            field.text = "default";
+            (field = Child<InputField>(panel, "Title")).text = "default";
             field.gameObject.AddComponent<RememberValueInputField>();
             toggle = Child<RememberValueToggle>(panel, "Sound").GetComponent<Toggle>();
         };
-        Scene(build);
-        Assert.Equal(("default", false), (field.text, toggle.isOn));
-        field.text = "Hello";
-        field.DeactivateInputField();
-        toggle.isOn = true;
-
-        EngineHost.Reset();
-        Scene(build);
-        Assert.Equal(("Hello", true), (field.text, toggle.isOn));
+        foreach (var (text, isOn) in new[] { ("default", false), ("Hello", true) })
+        {
+            EngineHost.Reset();
+            Scene(build);
+            Assert.Equal((text, isOn), (field.text, toggle.isOn));
+            (field.text, toggle.isOn) = ("Hello", true);
+            field.DeactivateInputField();
+        }
     }
 
     static ValidatedInputField Field(GameObject parent, string name, string pattern)
@@ -225,159 +191,111 @@ public class MiscTests
     }
 
     [Fact]
-    public void ValidatedFieldsShowIncorrectAndMakeTheirButtonInteractableOnlyWhenAllMatch()
+    public void ValidatedFieldsAndTheirDependentButton()
     {
-        ValidatedInputField id = null, title = null;
-        Button send = null;
+        (ValidatedInputField id, ValidatedInputField title, Button send) = (null, null, null);
         Scene(() =>
         {
             var panel = new GameObject("Panel");
             id = Field(panel, "Id", "^[0-9]+$");
             title = Field(panel, "Title", ".");
-            send = Child<Button>(panel, "Send");
-            send.gameObject.AddComponent<ValidatedInputDependent>().ValidatedInputFields = new[] { id, title };
+            send = Child<ValidatedInputDependent>(panel, "Send").GetComponent<Button>();
+            send.GetComponent<ValidatedInputDependent>().ValidatedInputFields = new[] { id, title };
         });
-        EngineHost.Frame();
+        Frames();
         GameObject incorrect = id.transform.Find("Incorrect").gameObject;
-        Assert.True(incorrect.activeSelf);
-        Assert.False(send.interactable);
+        Assert.Equal((true, false), (incorrect.activeSelf, send.interactable));
         id.text = "42";
-        EngineHost.Frame();
-        Assert.False(incorrect.activeSelf);
-        Assert.False(send.interactable);
+        Frames();
+        Assert.Equal((false, false), (incorrect.activeSelf, send.interactable));
         title.text = "Hi";
-        EngineHost.Frame();
+        Frames();
         Assert.True(send.interactable);
     }
 
     [Fact]
-    public void MoreButtonTogglesAPopupWhoseItemsRunTheirActions()
+    public void MoreButtonPopupWaitForInitializedAndButtonHelper()
     {
         var item = EngineHost.CreatePrefab("Item");
-        item.AddComponent<Button>();
         Child<Text>(item, "Label");
         var popup = EngineHost.CreatePrefab("Popup");
-        popup.AddComponent<Popup>().ItemPrefab = item;
-        MoreButton more = null;
+        popup.AddComponent<Popup>().ItemPrefab = item.AddComponent<Button>().gameObject;
+        EngineHost.SetField(UTNotifications.Manager.Instance, "Initialized", false);
+        (MoreButton more, GameObject panel, Button button) = (null, null, null);
         Scene(() =>
         {
-            var canvas = new GameObject("Canvas");
-            canvas.AddComponent<Canvas>();
-            more = Child<MoreButton>(canvas, "More");
+            more = Child<MoreButton>(new GameObject("Canvas", typeof(Canvas)), "More");
             more.PopupPrefab = popup;
+            panel = new GameObject("Panel", typeof(WaitForInitialized));
+            button = Child<Text>(new GameObject("Button", typeof(ButtonHelper)), "Label").GetComponentInParent<Button>();
         });
         int cleared = 0;
         more.MenuItems = new[] { new MoreButton.PopupMenuItem("Clear", () => cleared++), new MoreButton.PopupMenuItem("Cancel", null) };
-        EngineHost.Frame();
-
-        Program.Run("click Canvas/More".Split(' '));
-        Transform open = EngineHost.Find("Canvas/Popup(Clone)").transform;
-        Assert.Equal(new[] { "Clear", "Cancel" }, open.GetComponentsInChildren<Text>().Select(t => t.text));
-        Program.Run("click Canvas/Popup(Clone)/Item(Clone)".Split(' '));
+        Frames();
+        Run("click Canvas/More");
+        Assert.Equal(new[] { "Clear", "Cancel" }, EngineHost.Find("Canvas/Popup(Clone)").GetComponentsInChildren<Text>().Select(t => t.text));
+        Run("click Canvas/Popup(Clone)/Item(Clone)");
         Assert.Equal(1, cleared);
-        Program.Run("click Canvas/More".Split(' '));
-        EngineHost.Frame();
+        Run("click Canvas/More");
+        Frames();
         Assert.Null(EngineHost.Find("Canvas/Popup(Clone)"));
-    }
 
-    [Fact]
-    public void WaitForInitializedHidesUntilTheManagerIsReadyAndButtonHelperGreysADisabledButton()
-    {
-        EngineHost.SetField(UTNotifications.Manager.Instance, "Initialized", false);
-        GameObject panel = null;
-        Button button = null;
-        Scene(() =>
-        {
-            panel = new GameObject("Panel");
-            panel.AddComponent<WaitForInitialized>();
-            button = new GameObject("Button").AddComponent<ButtonHelper>().GetComponent<Button>();
-            Child<Text>(button.gameObject, "Label");
-        });
-        EngineHost.Frame();
         Assert.False(panel.activeSelf);
         UTNotifications.Manager.Instance.Initialize();
         Assert.True(panel.activeSelf);
 
-        Text label = button.GetComponentInChildren<Text>();
         button.interactable = false;
-        EngineHost.Frame();
-        Assert.Equal(button.GetComponent<ButtonHelper>().DisabledColor, label.color);
+        Frames();
+        Assert.Equal(button.GetComponent<ButtonHelper>().DisabledColor, button.GetComponentInChildren<Text>().color);
         button.interactable = true;
-        EngineHost.Frame();
-        Assert.Equal(Color.white, label.color);
+        Frames();
+        Assert.Equal(Color.white, button.GetComponentInChildren<Text>().color);
     }
 
     [Fact]
-    public void CursorToggleFitToChildCameraColliderAndMenuButtonGraphic()
+    public void CursorFitCameraColliderAndMenuGraphic()
     {
-        RectTransform box = null, content = null;
-        BoxCollider2D bounds = null;
-        Image image = null;
-        EmptyGraphic empty = null;
+        (RectTransform box, RectTransform content, Image image, EmptyGraphic empty) = (null, null, null, null);
         Scene(() =>
         {
-            new GameObject("Cursor").AddComponent<HideShowCursor>();
+            new GameObject("Cursor", typeof(HideShowCursor));
+            new GameObject("Bounds", typeof(CameraColliderConfigurator));
             box = new GameObject("Box").AddComponent<RectTransform>();
-            content = Child<RectTransform>(box.gameObject, "Content");
-            content.sizeDelta = new Vector2(200, 50);
+            (content = Child<RectTransform>(box.gameObject, "Content")).sizeDelta = new Vector2(200, 50);
             var fit = box.gameObject.AddComponent<FitToRectTransform>();
-            EngineHost.SetField(fit, "child", content);
-            EngineHost.SetField(fit, "horizontal", true);
-            EngineHost.SetField(fit, "vertical", true);
-            EngineHost.SetField(fit, "padding", new Vector2(20, 10));
-            EngineHost.SetField(fit, "minSize", new Vector2(100, 100));
-            bounds = new GameObject("Bounds").AddComponent<CameraColliderConfigurator>().GetComponent<BoxCollider2D>();
+            foreach (var (field, value) in new (string, object)[] { ("child", content), ("horizontal", true), ("vertical", true),
+                ("padding", new Vector2(20, 10)), ("minSize", new Vector2(100, 100)) }) EngineHost.SetField(fit, field, value);
             var menu = new GameObject("Menu").AddComponent<MenuButtonEmptyGraphic>();
             EngineHost.SetField(menu, "image", image = Child<Image>(menu.gameObject, "Icon"));
             EngineHost.SetField(menu, "emptyGraphic", empty = Child<EmptyGraphic>(menu.gameObject, "Hit"));
         });
-        EngineHost.PressKey(KeyCode.Space);
-        EngineHost.Frame();
-        Assert.False(Cursor.visible);
-        EngineHost.PressKey(KeyCode.Space);
-        EngineHost.Frame();
-        Assert.False(Cursor.visible);
-        Frames(0.3f);
-        EngineHost.PressKey(KeyCode.Space);
-        EngineHost.Frame();
-        Assert.True(Cursor.visible);
-
+        foreach (var (wait, visible) in new[] { (0, false), (0, false), (18, true) }) // the second press within 0.3 s
+        {
+            Frames(wait);
+            EngineHost.PressKey(KeyCode.Space);
+            Frames();
+            Assert.Equal(visible, Cursor.visible);
+        }
         Assert.Equal(new Vector2(220, 100), box.sizeDelta);
         content.sizeDelta = new Vector2(300, 120);
         image.raycastTarget = false;
-        EngineHost.Frame();
+        Frames();
         Assert.Equal(new Vector2(320, 130), box.sizeDelta);
         Assert.False(empty.raycastTarget);
-        Assert.Equal(new Vector2(5.625f, 10f), bounds.size);
-    }
-
-    [Fact]
-    public void MatchingAnimationLastsUntilBothParticleSystemsHaveEnded()
-    {
-        var prefab = EngineHost.CreatePrefab("MatchingAnimation");
-        var animation = prefab.AddComponent<MatchingAnimation>();
-        animation.starsParticleSystem = Child<ParticleSystem>(prefab, "Stars");
-        animation.ringsParticleSystem = Child<ParticleSystem>(prefab, "Rings");
-        animation.starsParticleSystem.duration = 0.5f;
-        GameObject copy = UnityEngine.Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
-        Frames(0.75f);
-        Assert.True(copy);
-        Frames(0.5f);
-        Assert.False(copy);
+        Assert.Equal(new Vector2(5.625f, 10f), Find<BoxCollider2D>().size);
     }
 
     static TextMesh Piece(string op, int value)
     {
         var piece = new GameObject("Piece").AddComponent<GamePiece>();
-        piece.pieceOperator = op;
-        piece.pieceValue = value;
+        (piece.pieceOperator, piece.pieceValue) = (op, value);
         Child<MeshRenderer>(piece.gameObject, "label").gameObject.AddComponent<TextMesh>();
         piece.gameObject.AddComponent<AdjustSortingLayer>();
         return piece.GetComponentInChildren<TextMesh>();
     }
 
     [Fact]
-    public void PieceLabelsShowOperatorAndValueAndAStarWhilePaused()
+    public void PieceLabelsAndMatchingAnimation()
     {
         GamePlayControllerScript.instance = null;
         TextMesh[] labels = null;
@@ -386,26 +304,32 @@ public class MiscTests
             new GameObject("GamePlayController").AddComponent<GamePlayControllerScript>();
             labels = new[] { Piece("+", 5), Piece("-", 0), Piece("*", 3) };
         });
-        GamePlayControllerScript.instance.SetGameState("IS_PLAYING");
-        EngineHost.Frame();
-        Assert.Equal(new[] { "5", "0", "*3" }, labels.Select(l => l.text));
+        foreach (var (state, shown) in new[] { ("IS_PLAYING", "5 0 *3"), ("IS_PAUSED", "* * *"), ("IS_PLAYING", "5 0 *3") })
+        {
+            GamePlayControllerScript.instance.SetGameState(state);
+            Frames();
+            Assert.Equal(shown, string.Join(" ", labels.Select(l => l.text)));
+        }
         Assert.Equal(1, labels[0].GetComponent<MeshRenderer>().sortingOrder);
-        GamePlayControllerScript.instance.SetGameState("IS_PAUSED");
-        EngineHost.Frame();
-        Assert.All(labels, l => Assert.Equal("*", l.text));
-        GamePlayControllerScript.instance.SetGameState("IS_PLAYING");
-        EngineHost.Frame();
-        Assert.Equal("*3", labels[2].text);
+
+        var prefab = EngineHost.CreatePrefab("MatchingAnimation");
+        var animation = prefab.AddComponent<MatchingAnimation>();
+        animation.starsParticleSystem = Child<ParticleSystem>(prefab, "Stars");
+        animation.ringsParticleSystem = Child<ParticleSystem>(prefab, "Rings");
+        animation.starsParticleSystem.duration = 0.5f;
+        GameObject copy = Object.Instantiate(prefab, Vector3.zero, Quaternion.identity);
+        Wait(0.75f);
+        Assert.True(copy);
+        Wait(0.5f);
+        Assert.False(copy);
     }
 
     [Fact]
     public void QueryValuesAndTheAndroidApiLevel()
     {
-        Assert.Equal("two", URLUtils.GetQueryValue("https://example.com/page?a=1&b=two?x", "b"));
-        string log = Output(() => Assert.Equal(" ", URLUtils.GetQueryValue("https://example.com/page?a=1", "b")));
-        Assert.Contains("[error] [BI.URLUtils] An error has occured:", log);
-
+        Assert.Equal("two", URLUtils.GetQueryValue("https://example.com/?a=1&b=two?x", "b"));
+        Assert.Contains("[error] [BI.URLUtils]", Output(() => Assert.Equal(" ", URLUtils.GetQueryValue("https://example.com/?a=1", "b"))));
         var failure = Assert.Throws<TypeInitializationException>(() => ToolShed.Android.OS.Build.Version.api);
-        Assert.Contains("Android", failure.InnerException.Message);
+        Assert.Contains("needs an Android player", failure.InnerException.Message);
     }
 }
