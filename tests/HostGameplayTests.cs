@@ -19,16 +19,22 @@ public class HostGameplayTests
 
     static void Start(params string[] args)
     {
-        EngineHost.Reset();
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "host-gameplay-" + Guid.NewGuid()));
+        Restart(args);
+    }
+
+    // A new start of the same player.
+    static void Restart(params string[] args)
+    {
+        EngineHost.Reset();
         GamePlayControllerScript.instance = null;
         Program.Start(args);
     }
 
-    // A new player picks IQ 10, level 1 in the LevelSelector.
-    static void StartLevel()
+    // A new player (or the same one again) picks IQ 10, level 1 in the LevelSelector.
+    static void StartLevel(bool newPlayer = true)
     {
-        Start();
+        if (newPlayer) Start(); else Restart();
         SceneManager.LoadScene("LevelSelector");
         Program.Run("frames", "2");
         Program.Run("click", "Canvas/LevelSelection/Viewport/Content/UnlockedPackage(Clone)");
@@ -54,11 +60,28 @@ public class HostGameplayTests
         Program.Run("mouse", "Grid/Piece" + x + "_0", "up");
     }
 
+    // Opens the menu, or closes it when open.
     static void OpenMenu()
     {
         Program.Run("click", "GameplayUI/MenuButton");
         Program.Run("wait", "1");
     }
+
+    static IInstanceProvider Binder() => (IInstanceProvider)typeof(Context).GetProperty("injectionBinder", BindingFlags.NonPublic | BindingFlags.Instance)
+        .GetValue(UnityEngine.Object.FindObjectOfType<MainContextView>().context);
+
+    // What run prints.
+    static string Output(Action run)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { run(); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    static string[] Social(string output) => output.Split('\n').Where(l => l.StartsWith("[social]")).Select(l => l.Trim()).ToArray();
 
     [Fact]
     public void LevelStartsWithTargetPiecesAndRunningTimers()
@@ -94,16 +117,12 @@ public class HostGameplayTests
     [Fact]
     public void WinningShowsTheResultsDialogAndNextLevelLoadsIt()
     {
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
-        try
+        var output = Output(() =>
         {
             StartLevel();
             Match(0); Match(1); Match(2);
             Program.Run("wait", "1");
-        }
-        finally { Console.SetOut(console); }
+        });
         Assert.Equal("IS_PASSED", Game.GetGameState());
         Assert.Equal(0, Find("GameplayUI/LevelResults").transform.localPosition.y, 1);
         Assert.Equal("30", Text("GameplayUI/LevelResults/Dialog/Score"));
@@ -111,7 +130,7 @@ public class HostGameplayTests
         Assert.Equal(LocalizationService.GetLocalization("LEVEL_RESULT_2"), Text("GameplayUI/LevelResults/Dialog/Result"));
         Assert.Equal("star_1", Find("GameplayUI/LevelResults/Dialog/Star1").GetComponent<Image>().sprite.name);
         Assert.Equal("star_0", Find("GameplayUI/LevelResults/Dialog/Star2").GetComponent<Image>().sprite.name);
-        Assert.Contains("[social]", output.ToString());
+        Assert.Contains("[social]", output);
 
         Program.Run("click", "GameplayUI/LevelResults/Dialog/Action");
         Program.Run("frames", "2");
@@ -149,18 +168,12 @@ public class HostGameplayTests
         StartLevel();
         OpenMenu();
         Program.Run("click", "GameplayUI/BottomPanel/RemoveAds");
-        var output = new StringWriter();
-        var console = Console.Out;
-        Console.SetOut(output);
         StandInStore.paid = true;
-        try
-        {
-            Program.Run("click", "IAPWindow(Clone)/Panel/NoAds");
-            Program.Run("frames", "30");
-        }
-        finally { StandInStore.paid = false; Console.SetOut(console); }
+        string output;
+        try { output = Output(() => { Program.Run("click", "IAPWindow(Clone)/Panel/NoAds"); Program.Run("frames", "30"); }); }
+        finally { StandInStore.paid = false; }
         Assert.True(Game.playerSave.noAds);
-        Assert.Single(output.ToString().Split('\n'), l => l.StartsWith("[analytics] itemBought"));
+        Assert.Single(output.Split('\n'), l => l.StartsWith("[analytics] itemBought"));
         Assert.False(Find("IAPWindow(Clone)").activeSelf);
         Assert.False(Find("GameplayUI/BottomPanel/RemoveAds").GetComponent<Button>().interactable);
     }
@@ -193,10 +206,103 @@ public class HostGameplayTests
         Program.Run("click", "MapEditor/Buttons/Play");
         Program.Run("frames", "3");
         Assert.DoesNotContain("MapEditor", EngineHost.LoadedScenes());
-        var context = UnityEngine.Object.FindObjectOfType<MainContextView>().context;
-        var binder = (IInstanceProvider)typeof(Context).GetProperty("injectionBinder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(context);
+        var binder = Binder();
         var map = binder.GetInstance<GameplayWrapper>().mapModel;
         Assert.Equal(6, map.tiles.Count);
         Assert.Equal(-1, binder.GetInstance<CurrentGameplayInfo>().currentLevelID);
+    }
+
+    [Fact]
+    public void GpsButtonTogglesSignInLeaderboardsSignInAndANewStartSignsInAgain()
+    {
+        StartLevel();
+        OpenMenu();
+        var output = Output(() => { Program.Run("click", "GameplayUI/BottomPanel/GPS"); Program.Run("click", "GameplayUI/BottomPanel/GPS"); });
+        Assert.Equal(new[] { "[social] authenticated", "[social] signed out" }, Social(output));
+        Assert.False(Game.playerSave.autoAuthenticateSocial);
+
+        output = Output(() => Program.Run("click", "GameplayUI/BottomPanel/Leaderboards"));
+        Assert.Contains("[analytics] leaderboardsAnalyticsClicked", output);
+        Assert.Equal("[social] show leaderboard UI", Social(output).Last());
+        Assert.True(Find("LoaderWindow(Clone)").activeSelf);
+        Assert.True(Game.playerSave.autoAuthenticateSocial);
+
+        Game.playerSave.score = 42;
+        output = Output(() => StartLevel(false));
+        Assert.Equal(new[] { "[social] authenticated", "[social] report score 42 to " + LeaderboardsIDcontainer.LEADERBOARD_ID_ANDROID }, Social(output));
+        Assert.Equal("gps_on", Find("GameplayUI/BottomPanel/GPS").GetComponent<Image>().sprite.name);
+    }
+
+    [Fact]
+    public void ShareButtonSharesAScreenshotTakenWithTheLogoShown()
+    {
+        StartLevel();
+        OpenMenu();
+        var logo = Find("GameplayUI/Logo").GetComponent<Image>();
+        var output = Output(() => Program.Run("click", "GameplayUI/BottomPanel/Share"));
+        var screenshot = Path.Combine(Application.persistentDataPath, "screenshot.png");
+        Assert.Contains("[sound] cameraShutter", output);
+        Assert.Contains("[share] " + screenshot, output);
+        Assert.Contains("[analytics] shareClicked", output);
+        Assert.True(File.Exists(screenshot));
+        Assert.True(Find("LoaderWindow(Clone)").activeSelf);
+        Assert.True(logo.color.a > 0.9f);
+        Program.Run("wait", "1");
+        Assert.Equal(0, logo.color.a);
+    }
+
+    [Fact]
+    public void FacebookButtonOpensThePageInTheBrowserWhileTheMenuIsOpen()
+    {
+        StartLevel();
+        var facebook = Find("GameplayUI/BottomPanel/Facebook");
+        OpenMenu();
+        Assert.Equal(1, facebook.transform.localScale.x, 3);
+        var output = Output(() => Program.Run("click", "GameplayUI/BottomPanel/Facebook"));
+        Assert.Contains("[url] https://www.facebook.com/", output);
+        Assert.Contains("[analytics] facebookIconClicked facebookOpenMode=browser", output);
+        OpenMenu();
+        Assert.Equal(0, facebook.transform.localScale.x, 3);
+        Assert.False(facebook.GetComponent<Button>().interactable);
+    }
+
+    [Fact]
+    public void CoinsWindowOfAPowerUpWithoutCoinsClosesWithClose()
+    {
+        StartLevel();
+        Program.Run("click", "GameplayUI/PowerUps/Eliminate");
+        Program.Run("frames", "30");
+        Assert.True(Find("CoinsIAPWindow(Clone)").activeSelf);
+        var output = Output(() => Program.Run("click", "CoinsIAPWindow(Clone)/Panel/Close"));
+        Program.Run("frames", "30");
+        Assert.Contains("[analytics] coinsIapWindowClosed", output);
+        Assert.False(Find("CoinsIAPWindow(Clone)").activeSelf);
+    }
+
+    // Short clicks step the level by 1 (11 times), then 2, 5 and 10; a long press keeps it; the button's
+    // scene-change delay (1 s) after the last press, the level loads and the button locks.
+    [Fact]
+    public void NextLevelButtonStepsTheLevelThenLoadsItAndLocks()
+    {
+        StartLevel();
+        var info = Binder().GetInstance<CurrentGameplayInfo>();
+        int start = info.currentLevelID, seed = -1;
+        Binder().GetInstance<MapGeneratorWrapper>().MapGenerated += (map, s) => seed = s;
+        var button = Find("GameplayUI/IngameTopMenu/NextLevel").GetComponent<Button>();
+        var steps = Enumerable.Range(0, 32).Select(_ =>
+        {
+            int before = info.currentLevelID;
+            Program.Run("click", "GameplayUI/IngameTopMenu/NextLevel");
+            return info.currentLevelID - before;
+        }).ToArray();
+        Assert.Equal(Enumerable.Repeat(1, 11).Concat(Enumerable.Repeat(2, 10)).Concat(Enumerable.Repeat(5, 10)).Append(10), steps);
+        Program.Run("hold", "GameplayUI/IngameTopMenu/NextLevel", "0.6");
+        Assert.Equal(start + 91, info.currentLevelID);
+        Assert.True(button.interactable);
+        Assert.Equal(-1, seed);
+        Program.Run("wait", "1");
+        Assert.False(button.interactable);
+        Assert.Equal(start + 91, seed / MapGeneratorWrapper.LEVEL_SEED_STEP);
+        Assert.DoesNotContain("GameplayUI", EngineHost.LoadedScenes()); // the map reached InitializeGameplayCommand
     }
 }

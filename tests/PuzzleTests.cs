@@ -130,6 +130,29 @@ public class PuzzleTests
         Assert.Equal(1, won);
     }
 
+    // UserTapOnTileCommand: a press on a tile while there is no tip puts the tip there (a tap, or a tip already
+    // there, is a chain undo instead)
+    [Fact]
+    public void APressWithNoTipPutsTheTipThere()
+    {
+        MapModel map = Line();
+        map.tip = -1;
+        HandlePlayerInputSignal input = Play(map);
+        binder.Bind<EmergencyInstantiateTipSignal>().ToSingleton();
+        new CommandBinder(binder).Bind<UserTapOnTileSignal>().To<UserTapOnTileCommand>();
+        List<int> placed = new List<int>();
+        binder.GetInstance<EmergencyInstantiateTipSignal>().AddListener(placed.Add);
+        UserTapOnTileSignal press = binder.GetInstance<UserTapOnTileSignal>();
+
+        press.Dispatch(true, 0);
+        Assert.Equal(-1, map.tip);
+        press.Dispatch(false, 0);
+        press.Dispatch(false, 2);
+        Assert.Equal(new[] { 0 }, placed);
+        input.Dispatch(Move(1));
+        Assert.Equal(1, map.tip);
+    }
+
     [Fact]
     public void WinnableValidatorPlaysTheHintsOnAClone()
     {
