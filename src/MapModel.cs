@@ -48,7 +48,7 @@ public class MapModel
 
     public TileModel GetTile(int id)
     {
-        return tiles[id];
+        return tiles.ContainsKey(id) ? tiles[id] : null;
     }
 
     public TileModel PopTile(int id)

@@ -101,10 +101,9 @@ public class MainTests
     }
 
     [Fact]
-    public void WithoutRateMessageAReadyInterstitialIsShownUnlessNoAds()
+    public void WithoutRateMessageAReadyInterstitialIsShownAfterTheAdFreeLevelsUnlessNoAds()
     {
         IPlayerSave save = Boot();
-        save.levelsPlayed = 3;
         save.rateMessageEnabled = false;
         var ads = new ReadyAdService();
         var focus = UnityEngine.Object.FindObjectOfType<ApplicationFocussService>();
@@ -113,6 +112,9 @@ public class MainTests
             applicationFocussService = focus, adService = ads, playerSave = save,
             generalParametersProvider = UnityEngine.Object.FindObjectOfType<GeneralParametersProvider>(),
             windowFactory = UnityEngine.Object.FindObjectOfType<WindowFactory>() };
+        save.levelsPlayed = 2;
+        command.Execute();
+        save.levelsPlayed = 3;
         command.Execute();
         save.noAds = true;
         command.Execute();
@@ -134,18 +136,21 @@ public class MainTests
     }
 
     [Fact]
-    public void SevenOperationsOverThreeTurnsGiveThreeStars()
+    public void StarsRoundOperationsPerTurnUpAndCapAtThree()
     {
         EngineHost.Reset();
         var levelManager = Service<LevelManager>();
         levelManager.setCurrentIqLevel(0);
         levelManager.setCurrentLevelIndex(0);
         var controller = Service<GamePlayControllerScript>();
-        controller.initializeGamePlay();
-        controller.GetLevelSpecs();
-        controller.incrementCurrentLevelScore(7);
-        controller.SetCurrentLevelStars();
-        Assert.Equal(3, controller.GetCurrentLevelStars());
+        foreach (var (operations, stars) in new[] { (3, 1), (4, 2), (7, 3) })
+        {
+            controller.initializeGamePlay();
+            controller.GetLevelSpecs();
+            controller.incrementCurrentLevelScore(operations);
+            controller.SetCurrentLevelStars();
+            Assert.Equal(stars, controller.GetCurrentLevelStars());
+        }
         Assert.Equal(3, levelManager.getCurrentLevelStars());
     }
 }

@@ -66,8 +66,9 @@ public class PuzzleTests
 
         input.Dispatch(Move(1, true));
         input.Dispatch(Move(2, true));
+        input.Dispatch(Move(99, true));
 
-        Assert.Equal(new[] { new MovePossibleData(true, false, 1), new MovePossibleData(false, false, 2) }, answers);
+        Assert.Equal(new[] { new MovePossibleData(true, false, 1), new MovePossibleData(false, false, 2), new MovePossibleData(false, false, 99) }, answers);
         Assert.Equal(0, map.tip);
         Assert.False(map.GetTile(0).IsConnectionFilled(1));
     }
