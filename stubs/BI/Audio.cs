@@ -21,17 +21,7 @@ namespace BI.Audio
 
         public void PlaySfx(string soundName)
         {
-            Play(soundName, SoundToggleMode.SFX);
-        }
-
-        public void PlayMusic(string soundName)
-        {
-            Play(soundName, SoundToggleMode.Music);
-        }
-
-        private void Play(string soundName, SoundToggleMode mode)
-        {
-            if (modes[SoundToggleMode.Both] && modes[mode])
+            if (modes[SoundToggleMode.Both] && modes[SoundToggleMode.SFX])
             {
                 EngineHost.Print("sound", soundName);
             }

@@ -43,12 +43,11 @@ namespace UnityEngine
     public class Material : Object
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-        readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
         public void SetFloat(string name, float value) { floats[name] = value; }
         public float GetFloat(string name) { return floats.TryGetValue(name, out var value) ? value : 0; }
-        public void SetTexture(string name, Texture value) { textures[name] = value; }
-        public Texture GetTexture(string name) { return textures.TryGetValue(name, out var value) ? value : null; }
+        // Nothing draws, so a texture set on a material is not kept.
+        public void SetTexture(string name, Texture value) { }
     }
 
     public class MeshRenderer : Renderer
