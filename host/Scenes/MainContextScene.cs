@@ -11,12 +11,22 @@ using Category = LocalizationManager.TranslationCategory;
 
 public static partial class Scenes
 {
-    // The no-ads products IAPController handles.
-    static readonly string[] NoAdsProducts =
+    // The no-ads products IAPController handles: the ids its purchase switch compares with, read from the
+    // string constants (ldstr) of its compiled OnPurchaseComplete, as a scene would hold them on its buttons.
+    static readonly string[] NoAdsProducts = ProductIds(typeof(IAPController).GetMethod("OnPurchaseComplete"));
+
+    static string[] ProductIds(System.Reflection.MethodInfo method)
     {
-        "com.bralavia.brainfever.noads", "com.bralavia.brainfever.noads2", "com.bralavia.brainfever.noads3",
-        "com.bralavia.brainfever.noads4", "com.bralavia.brainfever.noads5",
-    };
+        byte[] il = method.GetMethodBody().GetILAsByteArray();
+        var ids = new List<string>();
+        for (int i = 0; i + 4 < il.Length; i++)
+        {
+            if (il[i] != 0x72 || il[i + 4] != 0x70) continue;
+            string constant = method.Module.ResolveString(BitConverter.ToInt32(il, i + 1));
+            if (constant.Contains('.') && !ids.Contains(constant)) ids.Add(constant);
+        }
+        return ids.ToArray();
+    }
 
     public static void MainContextScene()
     {
