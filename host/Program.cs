@@ -57,6 +57,12 @@ public static class Program
         for (int i = 0; i < count && !EngineHost.QuitRequested; i++) EngineHost.Frame();
     }
 
+    // The frames that SECONDS of unscaled time take (60 a second).
+    static int FramesOf(string seconds)
+    {
+        return (int)Math.Ceiling(float.Parse(seconds, CultureInfo.InvariantCulture) * 60);
+    }
+
     // PATH as EngineHost.Find takes it; a part NAME[N] is the Nth (from 0) of the objects called NAME there,
     // for the copies a prefab leaves under one parent.
     static GameObject Find(string path)
@@ -88,7 +94,7 @@ public static class Program
         switch (a[0])
         {
             case "frames": Frames(int.Parse(a[1])); break;
-            case "wait": Frames((int)Math.Ceiling(float.Parse(a[1], CultureInfo.InvariantCulture) * 60)); break;
+            case "wait": Frames(FramesOf(a[1])); break;
             case "click":
             {
                 var go = Find(a[1]);
@@ -104,7 +110,7 @@ public static class Program
             {
                 var go = Find(a[1]);
                 PointerHost.Down(go, PointerEventData.InputButton.Left);
-                Frames((int)Math.Ceiling(float.Parse(a[2], CultureInfo.InvariantCulture) * 60));
+                Frames(FramesOf(a[2]));
                 PointerHost.Up(go, PointerEventData.InputButton.Left);
                 EngineHost.Frame();
                 break;

@@ -22,7 +22,7 @@ public class MenuButtonMediator : ButtonMediator<MenuButtonView>
         view.on = on;
     }
 
-    override protected void OnClick()
+    protected override void OnClick()
     {
         menuSignal.Dispatch(!view.on);
     }

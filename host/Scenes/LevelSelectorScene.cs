@@ -63,8 +63,7 @@ public static partial class Scenes
     // An IQ package button: LevelSelectionButton sets its lock, background, texts and click.
     static GameObject PackageButtonPrefab(string name)
     {
-        var prefab = EngineHost.CreatePrefab(name);
-        prefab.AddComponent<RectTransform>().sizeDelta = new Vector2(ScreenWidth, 160);
+        var prefab = NewUIPrefab(name, ScreenWidth, 160);
         prefab.AddComponent<Image>().sprite = Art("package_button");
         prefab.AddComponent<Button>();
         var button = prefab.AddComponent<LevelSelectionButton>();
@@ -82,8 +81,7 @@ public static partial class Scenes
 
     static GameObject LockedLevelPrefab()
     {
-        var prefab = EngineHost.CreatePrefab("LockedLevel");
-        prefab.AddComponent<RectTransform>().sizeDelta = new Vector2(200, 200);
+        var prefab = NewUIPrefab("LockedLevel", 200, 200);
         var locked = prefab.AddComponent<LockedLevelPrefab>();
         locked.image = prefab.AddComponent<Image>();
         locked.backgroundSprites = new[] { Art("level_locked_top"), Art("level_locked") }.ToList();
@@ -93,8 +91,7 @@ public static partial class Scenes
 
     static GameObject UnlockedLevelPrefab()
     {
-        var prefab = EngineHost.CreatePrefab("UnlockedLevel");
-        prefab.AddComponent<RectTransform>().sizeDelta = new Vector2(200, 200);
+        var prefab = NewUIPrefab("UnlockedLevel", 200, 200);
         prefab.AddComponent<Image>().sprite = Art("level_unlocked");
         var unlocked = prefab.AddComponent<UnlockedLevelPrefab>();
         prefab.AddComponent<Button>().onClick.AddListener(unlocked.OnClick);

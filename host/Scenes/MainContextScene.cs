@@ -6,7 +6,6 @@ using System.Linq;
 using BI.Windows;
 using UnityEngine;
 using UnityEngine.Purchasing;
-using UnityEngine.UI;
 using Category = LocalizationManager.TranslationCategory;
 
 public static partial class Scenes
@@ -82,16 +81,24 @@ public static partial class Scenes
         return window;
     }
 
+    // A shop window prefab: its TweenWindow and NativeButtonController, handed to its T.
+    static T ShopWindowPrefab<T>(string name) where T : Component
+    {
+        var prefab = NewWindowPrefab(name);
+        var window = prefab.AddComponent<TweenWindow>();
+        var native = prefab.AddComponent<NativeButtonController>();
+        var shop = prefab.AddComponent<T>();
+        EngineHost.SetField(shop, "window", window);
+        EngineHost.SetField(shop, "nativeButtonController", native);
+        return shop;
+    }
+
     // The remove-ads window: a buy button (IAPButton + IAPButtonView) for each product IAPController handles,
     // their purchase events wired to IAPController, and the close and never buttons.
     static IAPWindow IAPWindowPrefab()
     {
-        var prefab = NewWindowPrefab("IAPWindow");
-        var window = prefab.AddComponent<TweenWindow>();
-        var native = prefab.AddComponent<NativeButtonController>();
-        var iapWindow = prefab.AddComponent<IAPWindow>();
-        EngineHost.SetField(iapWindow, "window", window);
-        EngineHost.SetField(iapWindow, "nativeButtonController", native);
+        var iapWindow = ShopWindowPrefab<IAPWindow>("IAPWindow");
+        var prefab = iapWindow.gameObject;
         var controller = prefab.AddComponent<IAPController>();
         EngineHost.SetField(controller, "iapWindow", iapWindow);
 
@@ -119,12 +126,8 @@ public static partial class Scenes
     // The coins shop window: its close and never buttons.
     static CoinsIAPWindow CoinsIAPWindowPrefab()
     {
-        var prefab = NewWindowPrefab("CoinsIAPWindow");
-        var window = prefab.AddComponent<TweenWindow>();
-        var native = prefab.AddComponent<NativeButtonController>();
-        var coinsWindow = prefab.AddComponent<CoinsIAPWindow>();
-        EngineHost.SetField(coinsWindow, "window", window);
-        EngineHost.SetField(coinsWindow, "nativeButtonController", native);
+        var coinsWindow = ShopWindowPrefab<CoinsIAPWindow>("CoinsIAPWindow");
+        var prefab = coinsWindow.gameObject;
 
         var panel = NewImage("Panel", prefab, "window_panel", 900, 1000).gameObject;
         NewLocalizedText("Title", panel, Category.UI, "COINS_TITLE", true, 800, 100, 0, 400);

@@ -1,5 +1,4 @@
 // The MainLoader scene: the first scene, whose MainLoader loads MainContext.
-using UnityEngine;
 
 public static partial class Scenes
 {

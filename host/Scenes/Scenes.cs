@@ -112,13 +112,19 @@ public static partial class Scenes
         return button;
     }
 
+    // A UI prefab of that size (kept out of every scene until instantiated).
+    public static GameObject NewUIPrefab(string name, float width, float height)
+    {
+        var prefab = EngineHost.CreatePrefab(name);
+        prefab.AddComponent<RectTransform>().sizeDelta = new Vector2(width, height);
+        return prefab;
+    }
+
     // A window prefab (kept out of every scene until the WindowFactory instantiates it): a canvas of its own
     // with a CanvasGroup (faded by TweenWindow) and a dimmed full-screen image.
     public static GameObject NewWindowPrefab(string name)
     {
-        var window = EngineHost.CreatePrefab(name);
-        var rect = window.AddComponent<RectTransform>();
-        rect.sizeDelta = new Vector2(ScreenWidth, ScreenHeight);
+        var window = NewUIPrefab(name, ScreenWidth, ScreenHeight);
         window.AddComponent<Canvas>();
         window.AddComponent<CanvasGroup>();
         window.AddComponent<Image>().color = new Color(0, 0, 0, 0.5f);

@@ -84,7 +84,6 @@ namespace BI.Save
 
         public void Save<T>(T data)
         {
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(path, JsonSerializer.Serialize(data, options));
         }
     }

@@ -56,7 +56,7 @@ namespace UnityEngine
             building = null;
             nextSeq = 0;
             time = realtime = 0;
-            Time.deltaTime = Time.unscaledDeltaTime = Time.time = Time.realtimeSinceStartup = 0f;
+            Time.deltaTime = Time.time = Time.realtimeSinceStartup = 0f;
             Time.timeScale = 1f;
             Time.frameCount = 0;
             QuitRequested = false;
@@ -64,7 +64,6 @@ namespace UnityEngine
             Camera.s_Main = null;
             Random.InitState(0);
             Cursor.visible = true;
-            Application.targetFrameRate = -1;
         }
 
         public static void RegisterScene(string name, Action build) { sceneTable[name] = build; }
@@ -74,7 +73,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = (float)FrameSeconds;
             Time.deltaTime = (float)(FrameSeconds * Time.timeScale);
             time += Time.deltaTime;
             Time.time = (float)time;
@@ -158,38 +156,11 @@ namespace UnityEngine
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(name, Fields);
-                if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
+                if (f != null) { f.SetValue(target, value); return; }
                 PropertyInfo p = t.GetProperty(name, Fields);
-                if (p == null) continue;
-                MethodInfo set = p.GetSetMethod(true);
-                if (set != null) set.Invoke(target, new[] { Convert(value, p.PropertyType) });
-                else t.GetField("<" + name + ">k__BackingField", Fields).SetValue(target, Convert(value, p.PropertyType));
-                return;
+                if (p != null) { p.SetValue(target, value); return; }
             }
             throw new ArgumentException(target.GetType().Name + " has no field or property '" + name + "'");
-        }
-
-        // As the inspector does: a GameObject given for a component slot gives its component; collections convert.
-        static object Convert(object value, Type type)
-        {
-            if (value == null || type.IsInstanceOfType(value)) return value;
-            if (value is GameObject go && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            if (value is IEnumerable items && !(value is string))
-            {
-                Type element = type.IsArray ? type.GetElementType() : type.IsGenericType ? type.GetGenericArguments()[0] : null;
-                if (element != null)
-                {
-                    var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
-                    foreach (object item in items) list.Add(Convert(item, element));
-                    if (!type.IsArray) return list;
-                    Array array = Array.CreateInstance(element, list.Count);
-                    list.CopyTo(array, 0);
-                    return array;
-                }
-            }
-            if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(type) && !type.IsEnum)
-                return System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
-            return value;
         }
 
         // ---- objects ----
@@ -359,8 +330,7 @@ namespace UnityEngine
         {
             try
             {
-                object result = m.Invoke(target, args);
-                if (result is IEnumerator routine && target is MonoBehaviour mb && m.Name == "Start") StartCoroutine(mb, routine);
+                m.Invoke(target, args);
             }
             catch (TargetInvocationException e) when (e.InnerException != null)
             {
@@ -416,8 +386,6 @@ namespace UnityEngine
         {
             co.lastFrame = Time.frameCount;
             if (!co.owner || !IsLive(co.owner.m_GameObject)) { co.done = true; return; }
-            if (co.waitFor != null && !co.waitFor.done) return;
-            co.waitFor = null;
             if (time < co.waitUntil - 1e-6) return;
             while (!co.done)
             {
@@ -438,7 +406,6 @@ namespace UnityEngine
                 }
                 object yielded = top.Current;
                 if (yielded is IEnumerator nested) { co.stack.Push(nested); continue; }
-                if (yielded is Coroutine other) { co.waitFor = other; return; }
                 if (yielded is WaitForSeconds wait) co.waitUntil = time + wait.seconds;
                 return;
             }
@@ -456,7 +423,7 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj)
         {
-            if (obj && !pendingDestroy.Any(o => ReferenceEquals(o, obj))) pendingDestroy.Add(obj);
+            if (obj) pendingDestroy.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -526,8 +493,6 @@ namespace UnityEngine
             var made = components.Where(c => c.m_Seq >= firstSeq).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour mb in made.Where(c => c is strange.extensions.context.impl.ContextView).Concat(made.Where(c => !(c is strange.extensions.context.impl.ContextView))))
                 if (!mb.m_Destroyed && IsLive(mb.m_GameObject)) Wake(mb);
-            foreach (ParticleSystem ps in components.Where(c => c.m_Seq >= firstSeq).OfType<ParticleSystem>().ToList())
-                if (IsLive(ps.m_GameObject)) ps.Play();
             Print("scene", "loaded " + name);
         }
 
@@ -536,12 +501,6 @@ namespace UnityEngine
         internal static Object Instantiate(Object original, Transform parent, bool worldPositionStays, bool hasPose, Vector3 position, Quaternion rotation)
         {
             if (!original) throw new ArgumentException("The Object you want to instantiate is null.");
-            if (!(original is GameObject) && !(original is Component))
-            {
-                var copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
             GameObject source = original as GameObject ?? ((Component)original).m_GameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var pairs = new List<(Component, Component)>();

@@ -35,11 +35,6 @@ namespace UnityEngine.EventSystems
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerEnterHandler : IEventSystemHandler
-    {
-        void OnPointerEnter(PointerEventData eventData);
-    }
-
     public interface IPointerUpHandler : IEventSystemHandler
     {
         void OnPointerUp(PointerEventData eventData);
@@ -50,7 +45,6 @@ namespace UnityEngine.EventSystems
         public PointerEventData.InputButton button { get; set; }
         public Vector2 position { get; set; }
         public Vector2 pressPosition { get; set; }
-        public GameObject pointerPress { get; set; }
         public enum InputButton
         {
             Left,
@@ -63,7 +57,7 @@ namespace UnityEngine.EventSystems
     // active in the hierarchy, no enabled CanvasGroup on it or above it has blocksRaycasts off, and, when it or its
     // children hold UI graphics, one of those (active, enabled) is a raycast target. It then goes to every
     // active and enabled component of the object that implements the handler. Each call returns whether the
-    // event reached the object. Down, Up, Click and Enter happen where the object stands on screen; the drag
+    // event reached the object. Down, Up and Click happen where the object stands on screen; the drag
     // calls at the given screen position, with the press where the object stands.
     public static class PointerHost
     {
@@ -75,9 +69,6 @@ namespace UnityEngine.EventSystems
 
         public static bool Click(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
             => Send<IPointerClickHandler>(go, button, null, (h, e) => h.OnPointerClick(e));
-
-        public static bool Enter(GameObject go, PointerEventData.InputButton button = PointerEventData.InputButton.Left)
-            => Send<IPointerEnterHandler>(go, button, null, (h, e) => h.OnPointerEnter(e));
 
         public static bool BeginDrag(GameObject go, Vector2 position)
             => Send<IBeginDragHandler>(go, PointerEventData.InputButton.Left, position, (h, e) => h.OnBeginDrag(e));
@@ -97,7 +88,6 @@ namespace UnityEngine.EventSystems
                 button = button,
                 position = position ?? pressPosition,
                 pressPosition = pressPosition,
-                pointerPress = go,
             };
             foreach (var component in go.GetComponents<Component>())
                 if (component is T handler && (!(component is Behaviour b) || b.enabled) && go.activeInHierarchy)

@@ -13,10 +13,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // The state last asked for by Play (the stand-in's own record; nothing animates).
-        public string playingState { get; private set; }
-
-        public void Play(string stateName) { playingState = stateName; }
+        // Nothing animates.
+        public void Play(string stateName) { }
     }
 
     public class BoxCollider2D : Collider2D
@@ -60,22 +58,19 @@ namespace UnityEngine
     {
         public float duration = 1;
         float playedAt = float.NegativeInfinity;
-        MinMaxGradient colorGradient;
 
         public bool IsAlive() => Time.time < playedAt + duration;
         public void Play() { playedAt = Time.time; }
         public void Stop() { playedAt = float.NegativeInfinity; }
-        public ColorOverLifetimeModule colorOverLifetime => new ColorOverLifetimeModule(this);
+        // Nothing draws, so the colour set here is not kept.
+        public ColorOverLifetimeModule colorOverLifetime => default;
         public struct ColorOverLifetimeModule
         {
-            readonly ParticleSystem system;
-            internal ColorOverLifetimeModule(ParticleSystem system) { this.system = system; }
-            public MinMaxGradient color { get => system.colorGradient; set => system.colorGradient = value; }
+            public MinMaxGradient color { get; set; }
         }
         public struct MinMaxGradient
         {
-            public Gradient gradient;
-            public static implicit operator MinMaxGradient(Gradient gradient) => new MinMaxGradient { gradient = gradient };
+            public static implicit operator MinMaxGradient(Gradient gradient) => default;
         }
     }
 
@@ -91,13 +86,13 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
     }
 
-    // A blank placeholder: a texture of width x height pixels shown at 100 pixels a unit.
+    // A blank placeholder: a texture of 100 x 100 pixels shown at 100 pixels a unit.
     public class Sprite : Object
     {
-        public Sprite(string name, int width = 100, int height = 100)
+        public Sprite(string name)
         {
             this.name = name;
-            texture = new Texture2D(width, height) { name = name };
+            texture = new Texture2D(100, 100) { name = name };
         }
         public Texture2D texture { get; }
         public Bounds bounds => new Bounds(Vector3.zero, new Vector3(texture.width / 100f, texture.height / 100f, 0));
