@@ -28,21 +28,17 @@ public static class Program
         return 0;
     }
 
-    // Registers the scenes and boots: MainLoader (or the scene named first), run until the first screen is up
-    // (then MapEditor over it when asked), and one frame more, so the screen's Start has run.
+    // Registers the scenes and boots: MainLoader, run until the first screen is up (then MapEditor over it when
+    // asked), and one frame more, so the screen's Start has run.
     public static void Start(string[] args)
     {
         Scenes.RegisterAll();
-        string start = args.Length > 0 && args[0] != "MapEditor" ? args[0] : "MainLoader";
-        EngineHost.Boot(start);
-        if (start == "MainLoader")
+        EngineHost.Boot("MainLoader");
+        RunUntil(() => EngineHost.LoadedScenes().Any(s => FirstScreens.Contains(s)), 600);
+        if (args.Length > 0 && args[0] == "MapEditor")
         {
-            RunUntil(() => EngineHost.LoadedScenes().Any(s => FirstScreens.Contains(s)), 600);
-            if (args.Length > 0 && args[0] == "MapEditor")
-            {
-                SceneManager.LoadScene("MapEditor", LoadSceneMode.Additive);
-                EngineHost.Frame();
-            }
+            SceneManager.LoadScene("MapEditor", LoadSceneMode.Additive);
+            EngineHost.Frame();
         }
         EngineHost.Frame();
     }

@@ -211,10 +211,16 @@ public class Grid : MonoBehaviour
     /// </summary>
     public void PressPiece(GamePiece piece)
     {
+        // A piece being cleared stays out of the selection while its clear animation runs.
+        if (piece.ClearableComponent.IsBeingCleared)
+        {
+            pressedPieces.Remove(piece);
+            return;
+        }
         isHolding = true;
         selectionSummationValue = GetSelectionSummation();
 
-        if (pressedPieces.Count >= 2 && selectionSummationValue == GamePlayControllerScript.instance.GetCurrentNumberToMatch())
+        if (pressedPieces.Count >= 1 && selectionSummationValue == GamePlayControllerScript.instance.GetCurrentNumberToMatch())
         {
             GamePlayControllerScript.instance.incrementCurrentLevelScore(pressedPieces.Count);
             GamePlayControllerScript.instance.SetMatchDetected();
@@ -239,7 +245,7 @@ public class Grid : MonoBehaviour
     /// </summary>
     public void EnterPiece(GamePiece piece)
     {
-        if (isHolding && IsPlaying() && !piece.isCurrentlyPressed)
+        if (isHolding && IsPlaying() && !piece.isCurrentlyPressed && !piece.ClearableComponent.IsBeingCleared)
         {
             piece.transform.Find("piece").GetComponent<SpriteRenderer>().sprite = piece.greyBox;
             piece.isCurrentlyPressed = true;

@@ -41,6 +41,7 @@ public class InitializeGameplayCommand : Command
     public override void Execute()
     {
         gameplayWrapper.InitializeGameplay(mapModel);
+        currentGameplayInfo.gamesStarted++;
 
         // initialization of the hint system
         hintsService.Initialize(gameplayWrapper.gameplayModel, currentGameplayInfo.currentLevelID);

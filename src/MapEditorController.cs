@@ -62,7 +62,10 @@ public class MapEditorController : Singleton<MapEditorController>
 		{
 			Debug.LogError("No level specified.");
 		}
-		saveHintsClickedSignal.Dispatch();
+		else
+		{
+			saveHintsClickedSignal.Dispatch();
+		}
 	}
 
 	public void Save()

@@ -1,8 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of a behaviour meant to exist once.
+/// Base of a behaviour meant to exist once: its object (a scene's root) is kept across scene loads.
 /// </summary>
 public class Singleton<T> : MonoBehaviour
 {
+    protected virtual void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
 }

@@ -33,9 +33,12 @@ public class WindowFactory : MonoBehaviour
         return Instantiate(applicationQuitWindowPrefab);
     }
 
+    // The rate window may open at a level change, just before the next screen loads: it is kept across the load.
     public Window CreateRateWindow()
     {
-        return Instantiate(rateWindowPrefab);
+        Window rateWindow = Instantiate(rateWindowPrefab);
+        DontDestroyOnLoad(rateWindow.gameObject);
+        return rateWindow;
     }
 
     public LoaderWindow CreateLoader(float hideAfter)

@@ -1,5 +1,5 @@
 // The MapEditor scene, opened additively over the running game (MainContext is its context's parent): the
-// MapEditorContextView with MapEditorController (its parameters asset, and the buttons wired to its methods),
+// MapEditorContextView with MapEditorController on the root (its parameters asset, and the buttons wired to its methods),
 // EditorMapView (its trail prefabs) and, in its Tiles container, a few EditorTileViews: a left click selects a
 // tile for a two-sided connection, a right click for a one-sided one, a middle click toggles its tip.
 using UnityEngine;
@@ -14,7 +14,8 @@ public static partial class Scenes
         var root = NewNode("MapEditor");
         root.AddComponent<MapEditorContextView>();
 
-        var controller = NewNode("MapEditorController", root).AddComponent<MapEditorController>();
+        // On the root: the controller keeps the editor across scene loads, so its buttons stay after Play.
+        var controller = root.AddComponent<MapEditorController>();
         controller.parameters = ScriptableObject.CreateInstance<MapEditorParameters>();
         controller.tilePrefab = EditorTile(EngineHost.CreatePrefab("EditorTile"));
 
