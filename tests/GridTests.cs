@@ -2,11 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using BI.Strange;
-using strange.extensions.context.impl;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 [Collection("Engine")]
@@ -163,60 +159,6 @@ public class GridTests
         Assert.Equal("IS_PLAYING", controller.GetGameState());
 
         for (int i = 0; i < 360; i++) EngineHost.Frame();
-        Assert.Equal("IS_FAILED", controller.GetGameState());
-    }
-
-    [Fact]
-    public void EliminateClearsTheBottomRow()
-    {
-        GamePiece above = At(2, 1);
-        grid.eliminateCubes(0);
-        Assert.Equal(3, CountedNumbers());
-        for (int i = 0; i < 40; i++) EngineHost.Frame();
-        Assert.Same(above, At(2, 0));
-        Assert.Null(At(2, 1));
-    }
-
-    public class MenuContext : BIContext
-    {
-        public MenuContext(ContextView view) : base(view) { }
-        protected override void mapBindings()
-        {
-            injectionBinder.Bind<ShowHideMenuSignal>().ToSingleton();
-            mediationBinder.Bind<TouchPanelView>().To<TouchPanelMediator>();
-            mediationBinder.Bind<MenuButtonView>().To<MenuButtonMediator>();
-        }
-    }
-
-    public class MenuContextView : BIContextView<MenuContext> { }
-
-    [Fact]
-    public void MenuButtonPausesAndATouchOnTheCoveredPanelResumes()
-    {
-        GameObject ui = new GameObject("UI");
-        ui.AddComponent<MenuContextView>();
-        GameObject panel = new GameObject("TouchPanel");
-        panel.transform.SetParent(ui.transform);
-        EngineHost.SetField(panel.AddComponent<TouchPanelView>(), "image", panel.AddComponent<Image>());
-        EngineHost.SetField(panel.GetComponent<TouchPanelView>(), "pauseText", new GameObject("PauseText").AddComponent<Text>());
-        GameObject button = new GameObject("MenuButton");
-        button.transform.SetParent(ui.transform);
-        button.AddComponent<Button>();
-        button.AddComponent<MenuButtonView>().image = button.AddComponent<Image>();
-
-        PointerHost.Click(button);
-        Assert.True(panel.GetComponent<TouchPanelView>().covered);
-        Assert.Equal("IS_PAUSED", controller.GetGameState());
-
-        PointerHost.Down(panel);
-        Assert.False(panel.GetComponent<TouchPanelView>().covered);
-        Assert.False(button.GetComponent<MenuButtonView>().on);
-        Assert.Equal("IS_PLAYING", controller.GetGameState());
-
-        // The menu opened over a failed level leaves it failed.
-        controller.SetGameState("IS_FAILED");
-        PointerHost.Click(button);
-        PointerHost.Click(button);
         Assert.Equal("IS_FAILED", controller.GetGameState());
     }
 }

@@ -35,6 +35,11 @@ public class HostGameplayTests
     static void StartLevel(bool newPlayer = true)
     {
         if (newPlayer) Start(); else Restart();
+        EnterLevel();
+    }
+
+    static void EnterLevel()
+    {
         SceneManager.LoadScene("LevelSelector");
         Program.Run("frames", "2");
         Program.Run("click", "Canvas/LevelSelection/Viewport/Content/UnlockedPackage(Clone)");
@@ -46,6 +51,7 @@ public class HostGameplayTests
     static GameObject Find(string path) => EngineHost.Find(path);
     static GamePiece Piece(int x, int y) => Find("Grid/Piece" + x + "_" + y).GetComponent<GamePiece>();
     static string Text(string path) => Find(path).GetComponent<Text>().text;
+    static int Today => DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear;
 
     static int Apply(int sum, GamePiece p) =>
         p.pieceOperator == "+" ? sum + p.pieceValue : p.pieceOperator == "-" ? sum - p.pieceValue :
@@ -57,6 +63,14 @@ public class HostGameplayTests
         EngineHost.SetField(Game, "intCurrentNumberToMatch", Apply(Apply(0, Piece(x, 0)), Piece(x, 1)));
         Program.Run("mouse", "Grid/Piece" + x + "_0", "down");
         Program.Run("mouse", "Grid/Piece" + x + "_1", "enter");
+        Program.Run("mouse", "Grid/Piece" + x + "_0", "up");
+    }
+
+    // The target becomes what the bottom piece of column x gives alone; a press on it.
+    static void MatchOne(int x)
+    {
+        EngineHost.SetField(Game, "intCurrentNumberToMatch", Apply(0, Piece(x, 0)));
+        Program.Run("mouse", "Grid/Piece" + x + "_0", "down");
         Program.Run("mouse", "Grid/Piece" + x + "_0", "up");
     }
 
@@ -139,6 +153,88 @@ public class HostGameplayTests
     }
 
     [Fact]
+    public void OnePieceMatchesCountOneOperationEachAndWinWithOneStar()
+    {
+        StartLevel();
+        MatchOne(0);
+        Assert.Equal(5, Game.GetCurrentLevelScore());
+        MatchOne(1); MatchOne(2);
+        Program.Run("wait", "1");
+        Assert.Equal("IS_PASSED", Game.GetGameState());
+        Assert.Equal(LocalizationService.GetLocalization("LEVEL_RESULT_1"), Text("GameplayUI/LevelResults/Dialog/Result"));
+        Assert.Equal("star_1", Find("GameplayUI/LevelResults/Dialog/Star0").GetComponent<Image>().sprite.name);
+        Assert.Equal("star_0", Find("GameplayUI/LevelResults/Dialog/Star1").GetComponent<Image>().sprite.name);
+    }
+
+    // A piece being cleared stays out of the selection: the piece that fell into its cell keeps its place.
+    [Fact]
+    public void APieceBeingClearedStaysOutOfTheSelection()
+    {
+        StartLevel();
+        Game.playerSave.coins = 30;
+        Program.Run("click", "GameplayUI/PowerUps/Eliminate");
+        var cleared = Find("Grid/ClearedPiece").GetComponent<GamePiece>();
+        var fallen = Piece(cleared.X, 0);
+        EngineHost.SetField(Game, "intCurrentNumberToMatch", Apply(Apply(0, cleared), fallen));
+        Program.Run("mouse", "Grid/ClearedPiece", "down");
+        Program.Run("mouse", "Grid/Piece" + cleared.X + "_0", "enter");
+        Program.Run("mouse", "Grid/Piece" + cleared.X + "_0", "up");
+        Assert.Empty(Game.grid.pressedPieces);
+        Assert.Equal(0, Game.GetCurrentLevelScore());
+        Program.Run("wait", "6");
+        Assert.Same(fallen, Piece(cleared.X, 1));
+    }
+
+    [Fact]
+    public void PowerUpsWithCoinsSpendThemAndDoTheirWork()
+    {
+        StartLevel();
+        Game.playerSave.coins = 70;
+        var above = Piece(0, 1);
+        Assert.Contains("[sound] eliminateCubes", Output(() => Program.Run("click", "GameplayUI/PowerUps/Eliminate")));
+        Assert.Same(above, Piece(0, 0));
+        Assert.Null(Find("Grid/Piece0_2"));
+        Assert.Equal(40, Game.playerSave.coins);
+        Program.Run("click", "GameplayUI/PowerUps/ShowSummation");
+        Assert.True(Find("GameplayUI/Summation").activeSelf);
+        Assert.Equal(20, Game.playerSave.coins);
+        Program.Run("click", "GameplayUI/PowerUps/SlowDown");
+        Assert.Equal(0.5f, Time.timeScale);
+        Assert.Equal("0", Text("GameplayUI/TopPanel/Coins/Value"));
+    }
+
+    // The menu button and Escape pause; a touch on the covered panel resumes; Escape while paused leaves the
+    // level; the menu opened over a failed level leaves it failed.
+    [Fact]
+    public void MenuAndEscapePauseTheCoveredPanelResumesAndEscapeWhilePausedLeaves()
+    {
+        StartLevel();
+        bool Covered() => Find("GameplayUI/TouchPanel").GetComponent<TouchPanelView>().covered;
+        OpenMenu();
+        Assert.True(Covered());
+        Assert.Equal("IS_PAUSED", Game.GetGameState());
+        Program.Run("click", "GameplayUI/TouchPanel");
+        Assert.False(Covered());
+        Assert.False(Find("GameplayUI/MenuButton").GetComponent<MenuButtonView>().on);
+        Assert.Equal("IS_PLAYING", Game.GetGameState());
+
+        Program.Run("wait", "31");
+        string failed = Game.GetGameState();
+        OpenMenu();
+        OpenMenu();
+        Assert.Equal(failed, Game.GetGameState());
+
+        Program.Run("click", "GameplayUI/LevelResults/Dialog/Action");
+        Program.Run("frames", "3");
+        Program.Run("key", "Escape");
+        Assert.True(Covered());
+        Assert.Equal("IS_PAUSED", Game.GetGameState());
+        Program.Run("key", "Escape");
+        Program.Run("frames", "1");
+        Assert.Contains("LevelSelector", EngineHost.LoadedScenes());
+    }
+
+    [Fact]
     public void FullColumnFailsTheLevelOnceWithTryAgain()
     {
         StartLevel();
@@ -176,6 +272,13 @@ public class HostGameplayTests
         Assert.Single(output.Split('\n'), l => l.StartsWith("[analytics] itemBought"));
         Assert.False(Find("IAPWindow(Clone)").activeSelf);
         Assert.False(Find("GameplayUI/BottomPanel/RemoveAds").GetComponent<Button>().interactable);
+
+        // Another no-ads product bought by a player who has no-ads reports nothing.
+        UnityEngine.Object.FindObjectOfType<WindowFactory>().CreateIAPWindow("clicked").Show();
+        StandInStore.paid = true;
+        try { output = Output(() => Program.Run("click", "IAPWindow(Clone)[1]/Panel/NoAds2")); }
+        finally { StandInStore.paid = false; }
+        Assert.DoesNotContain("[analytics] itemBought", output);
     }
 
     [Fact]
@@ -193,6 +296,15 @@ public class HostGameplayTests
     }
 
     [Fact]
+    public void SoundSwitchedOffStaysOffFromTheFirstScreenAfterARestart()
+    {
+        Assert.Contains("[sound] buttonClick", Output(() => StartLevel()));
+        OpenMenu();
+        for (int i = 0; i < 3; i++) Program.Run("click", "GameplayUI/BottomPanel/Sound");
+        Assert.DoesNotContain("[sound]", Output(() => StartLevel(false)));
+    }
+
+    [Fact]
     public void MapEditorGivesTileIdsConnectsTilesAndPlaysTheEditedMap()
     {
         Start("MapEditor");
@@ -202,14 +314,24 @@ public class HostGameplayTests
         Program.Run("click", "MapEditor/EditorMap/Tiles/Tile1");
         Assert.True(tiles[0].HasConnection(tiles[1].id) && tiles[1].HasConnection(tiles[0].id));
         Assert.Single(tiles[0].connectionViews);
+        Program.Run("click", "MapEditor/EditorMap/Tiles/Tile0", "middle");
 
         Program.Run("click", "MapEditor/Buttons/Play");
         Program.Run("frames", "3");
-        Assert.DoesNotContain("MapEditor", EngineHost.LoadedScenes());
+        Assert.Contains("GDPR", EngineHost.LoadedScenes());
         var binder = Binder();
         var map = binder.GetInstance<GameplayWrapper>().mapModel;
         Assert.Equal(6, map.tiles.Count);
         Assert.Equal(-1, binder.GetInstance<CurrentGameplayInfo>().currentLevelID);
+
+        // The editor stays: SaveHints stores the played moves as the level's hints and names it.
+        binder.GetInstance<HandlePlayerInputSignal>().Dispatch(new PlayerInputData { targetTileID = tiles[1].id });
+        Program.Run("click", "MapEditor/Buttons/SaveHints");
+        var level = Find("MapEditor").GetComponent<MapEditorController>().currentLoadedLevel;
+        Assert.Equal((tiles[0].id, tiles[1].id), (level.hintsData.Single().source, level.hintsData.Single().destination));
+        Assert.Equal("level", level.name);
+        Program.Run("click", "MapEditor/Buttons/Clear");
+        Assert.Contains("[error] No level specified.", Output(() => Program.Run("click", "MapEditor/Buttons/SaveHints")));
     }
 
     [Fact]
@@ -267,16 +389,54 @@ public class HostGameplayTests
     }
 
     [Fact]
-    public void CoinsWindowOfAPowerUpWithoutCoinsClosesWithClose()
+    public void CoinsWindowOfAPowerUpWithoutCoinsNeverSavesItOffAndCloseClosesIt()
     {
         StartLevel();
         Program.Run("click", "GameplayUI/PowerUps/Eliminate");
         Program.Run("frames", "30");
         Assert.True(Find("CoinsIAPWindow(Clone)").activeSelf);
+        Assert.True(Game.playerSave.iapWindowEnabled);
+        Program.Run("click", "CoinsIAPWindow(Clone)/Panel/Never");
+        Assert.False(Game.playerSave.iapWindowEnabled);
         var output = Output(() => Program.Run("click", "CoinsIAPWindow(Clone)/Panel/Close"));
         Program.Run("frames", "30");
         Assert.Contains("[analytics] coinsIapWindowClosed", output);
         Assert.False(Find("CoinsIAPWindow(Clone)").activeSelf);
+    }
+
+    // After the boot's game, a level change asks for an ad: the due rate prompt opens, once a day.
+    [Fact]
+    public void NextLevelWithTheRatePromptDueOpensTheRateWindowOncePerDay()
+    {
+        for (int i = 0; i < 2; i++)
+        {
+            if (i == 0) StartLevel(); else EnterLevel();
+            Game.playerSave.levelsPlayed = 3;
+            Program.Run("click", "GameplayUI/IngameTopMenu/NextLevel");
+            Program.Run("wait", "1.1");
+            Assert.True(Find("RateWindow(Clone)").activeSelf);
+            Assert.Equal(Today, Game.playerSave.lastRateMessageShown);
+        }
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Give5ButtonMediator>());
+    }
+
+    [Fact]
+    public void FocusOpensTheDueRateWindowOnlyWithAdsOnFocussFromRemoteConfig()
+    {
+        string config = Path.Combine(Path.GetTempPath(), "remote-config-" + Guid.NewGuid() + ".json");
+        File.WriteAllText(config, "{\"adsOnFocussEnabled\": true}");
+        foreach (bool enabled in new[] { false, true })
+        {
+            Environment.SetEnvironmentVariable("REMOTE_CONFIG_PATH", enabled ? config : null);
+            try { Start(); }
+            finally { Environment.SetEnvironmentVariable("REMOTE_CONFIG_PATH", null); }
+            UnityEngine.Object.FindObjectOfType<PlayerSave>().levelsPlayed = 3;
+            var info = Binder().GetInstance<CurrentGameplayInfo>();
+            info.startPlayTime = 0;
+            Program.Run("focus", "true");
+            Assert.Equal(enabled, Find("RateWindow(Clone)") != null);
+            Assert.NotEqual(0, info.startPlayTime);
+        }
     }
 
     // Short clicks step the level by 1 (11 times), then 2, 5 and 10; a long press keeps it; the button's

@@ -1,10 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
-using BI.Windows;
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
 
 [Collection("Engine")]
@@ -20,84 +16,16 @@ public class MainTests
         public void ShowInterstitial() { interstitials++; }
     }
 
-    static int Today => DateTime.Now.Year * 1000 + DateTime.Now.DayOfYear;
-
     static T Service<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform);
-        return go;
-    }
-
-    // The MainContext scene as the host builds it: the context view, the scene services and
-    // WindowFactory with the coins window and the rate window.
-    static void BuildMainContext()
-    {
-        new GameObject("MainContext").AddComponent<MainContextView>();
-        Service<PlayerSave>(); Service<SoundService>(); Service<GeneralParametersProvider>();
-        Service<IQConfigProvider>(); Service<ApplicationFocussService>(); Service<SocialServicesContainer>();
-        Service<LevelManager>(); Service<GamePlayControllerScript>();
-
-        var coins = EngineHost.CreatePrefab("CoinsIAPWindow");
-        var coinsView = coins.AddComponent<CoinsIAPWindow>();
-        EngineHost.SetField(coinsView, "window", coins.AddComponent<TweenWindow>());
-        var never = Child(coins, "Never");
-        never.AddComponent<Button>();
-        EngineHost.SetField(never.AddComponent<CoinsIAPWindowNeverButton>(), "iapWindow", coinsView);
-
-        var rate = EngineHost.CreatePrefab("RateWindow");
-        var rateWindow = rate.AddComponent<TweenWindow>();
-        Child(rate, "Give5").AddComponent<Button>().gameObject.AddComponent<Give5Button>();
-
-        var factory = Service<WindowFactory>();
-        EngineHost.SetField(factory, "coinsIAPWindowPrefab", coinsView);
-        EngineHost.SetField(factory, "rateWindowPrefab", rateWindow);
-    }
-
-    // Boots MainContext for a new player; the first frame initializes the save.
+    // Boots the game as the host does, for a new player.
     static PlayerSave Boot()
     {
         EngineHost.Reset();
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH",
             Path.Combine(Path.GetTempPath(), "main-tests-" + Guid.NewGuid()));
-        EngineHost.RegisterScene("MainContext", BuildMainContext);
-        EngineHost.RegisterScene("GDPR", () => new GameObject("GDPRScreen"));
-        EngineHost.Boot("MainContext");
-        EngineHost.Frame();
+        Program.Start(new string[0]);
         return UnityEngine.Object.FindObjectOfType<PlayerSave>();
-    }
-
-    [Fact]
-    public void BootOpensGdprForANewPlayer()
-    {
-        Boot();
-        for (int i = 0; i < 5 && !EngineHost.LoadedScenes().Contains("GDPR"); i++) EngineHost.Frame();
-        Assert.Contains("GDPR", EngineHost.LoadedScenes());
-    }
-
-    [Fact]
-    public void CoinsWindowNeverButtonSavesIapWindowDisabled()
-    {
-        IPlayerSave save = Boot();
-        Assert.True(save.iapWindowEnabled);
-        var factory = UnityEngine.Object.FindObjectOfType<WindowFactory>();
-        factory.CreateCoinsIAPWindow("clicked").Show();
-        PointerHost.Click(UnityEngine.Object.FindObjectOfType<CoinsIAPWindowNeverButton>().gameObject);
-        Assert.False(save.iapWindowEnabled);
-    }
-
-    [Fact]
-    public void DueRateMessageOpensTheRateWindowOncePerDay()
-    {
-        IPlayerSave save = Boot();
-        save.levelsPlayed = 3;
-        var signal = UnityEngine.Object.FindObjectOfType<ApplicationFocussService>().tryShowAdSignal;
-        signal.Dispatch(false);
-        signal.Dispatch(false);
-        Assert.Equal(Today, save.lastRateMessageShown);
-        Assert.Single(UnityEngine.Object.FindObjectsOfType<Give5ButtonMediator>());
     }
 
     [Fact]

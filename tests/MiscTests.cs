@@ -325,11 +325,9 @@ public class MiscTests
     }
 
     [Fact]
-    public void QueryValuesAndTheAndroidApiLevel()
+    public void QueryValues()
     {
         Assert.Equal("two", URLUtils.GetQueryValue("https://example.com/?a=1&b=two?x", "b"));
         Assert.Contains("[error] [BI.URLUtils]", Output(() => Assert.Equal(" ", URLUtils.GetQueryValue("https://example.com/?a=1", "b"))));
-        var failure = Assert.Throws<TypeInitializationException>(() => ToolShed.Android.OS.Build.Version.api);
-        Assert.Contains("needs an Android player", failure.InnerException.Message);
     }
 }
