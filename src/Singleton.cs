@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Singleton<T> : MonoBehaviour
 {
-    protected virtual void Awake()
+    void Awake()
     {
         DontDestroyOnLoad(gameObject);
     }

@@ -204,7 +204,7 @@ public class HostGameplayTests
     }
 
     // The menu button and Escape pause; a touch on the covered panel resumes; Escape while paused leaves the
-    // level; the menu opened over a failed level leaves it failed.
+    // level; the menu opened over a failed level leaves its state as it is.
     [Fact]
     public void MenuAndEscapePauseTheCoveredPanelResumesAndEscapeWhilePausedLeaves()
     {
@@ -437,6 +437,7 @@ public class HostGameplayTests
             Assert.Equal(enabled, Find("RateWindow(Clone)") != null);
             Assert.NotEqual(0, info.startPlayTime);
         }
+        File.Delete(config);
     }
 
     // Short clicks step the level by 1 (11 times), then 2, 5 and 10; a long press keeps it; the button's

@@ -1,7 +1,7 @@
 // The MapEditor scene, opened additively over the running game (MainContext is its context's parent): the
-// MapEditorContextView with MapEditorController on the root (its parameters asset, and the buttons wired to its methods),
-// EditorMapView (its trail prefabs) and, in its Tiles container, a few EditorTileViews: a left click selects a
-// tile for a two-sided connection, a right click for a one-sided one, a middle click toggles its tip.
+// MapEditorContextView with MapEditorController on the root (its parameters asset, and the buttons wired to its
+// methods), EditorMapView (its trail prefabs) and, in its Tiles container, a few EditorTileViews: a left click
+// selects a tile for a two-sided connection, a right click for a one-sided one, a middle click toggles its tip.
 using UnityEngine;
 
 public static partial class Scenes
