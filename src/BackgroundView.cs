@@ -21,6 +21,8 @@ public class BackgroundView : View
     {
         base.Awake();
 
+        transform = GetComponent<Transform>();
+
         spriteRenderer.size = new Vector2(Camera.main.orthographicSize * Camera.main.aspect * 2f, Camera.main.orthographicSize * 2);
 
         materialCopy = spriteRenderer.material;

@@ -60,12 +60,12 @@ public class CloudSaveData : BI.Save.BaseSaveData
 		levelsData.Merge(cloudSaveData.levelsData);
 
 		// Max iq reported.
-		maxIqReported = cloudSaveData.maxIqReported;
+		maxIqReported = Mathf.Max(maxIqReported, cloudSaveData.maxIqReported);
 
 		coins = cloudSaveData.coins;
 
 		// Score.
-		score |= cloudSaveData.score;
+		score = Mathf.Max(score, cloudSaveData.score);
 	}
 }
 

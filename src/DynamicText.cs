@@ -76,7 +76,7 @@ public class DynamicText : MonoBehaviour
 
         if (OsSensitive)
         {
-            textContent = localizationManager.Localize(text.text, category.ToString(), textIdAndroid);
+            textContent = localizationManager.Localize(text.text, category.ToString(), Application.platform == RuntimePlatform.IPhonePlayer ? textIdIOS : textIdAndroid);
         }
         else
         {

@@ -87,6 +87,11 @@ public class EditorMapMediator : BIMediator<EditorMapView>
 
 		foreach(var tileView in source)
 		{
+			i = Mathf.Max(i, tileView.id + 1);
+		}
+
+		foreach(var tileView in source)
+		{
 			if(tileView.id == -1)
 			{
 				tileView.id = i++;

@@ -51,6 +51,7 @@ public class EditorMapView : View
 
 		if (selectedTile == firstSelected)
 		{ 
+			firstSelected = null;
 			return;
 		}
 
@@ -70,7 +71,7 @@ public class EditorMapView : View
 		{
 			foreach(var connectionView in tileView.Value.connectionViews)
 			{
-				Destroy(connectionView.gameObject);
+				DestroyImmediate(connectionView.gameObject);
 			}
 
 			tileView.Value.connectionViews.Clear();

@@ -126,6 +126,11 @@ public class EditorTileView : View
 		{
 			selectionMode = EditorSelectionMode.None;
 			RefreshGraphics();
+
+			if (TileSelected != null)
+			{
+				TileSelected();
+			}
 		}
 	}
 

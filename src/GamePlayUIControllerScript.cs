@@ -393,15 +393,14 @@ public class GamePlayUIControllerScript : MonoBehaviour
         if (GamePlayControllerScript.instance.isShowingSummationPowerUpActive == false)
         {
 
-            AchievementsManager.reportRevealSummationAchievement();
-
-            GamePlayControllerScript.instance.grid.soundService.PlayShowSummationSound();
-
-            GamePlayControllerScript.instance.isShowingSummationPowerUpActive = true;
-
-
             if (GamePlayControllerScript.instance.levelManager.playerSave.coins >= GamePlayControllerScript.instance.requiredCoinsForShowingSummationPowerUp)
             {
+
+                AchievementsManager.reportRevealSummationAchievement();
+
+                GamePlayControllerScript.instance.grid.soundService.PlayShowSummationSound();
+
+                GamePlayControllerScript.instance.isShowingSummationPowerUpActive = true;
 
                 GamePlayControllerScript.instance.deductCoins(GamePlayControllerScript.instance.requiredCoinsForShowingSummationPowerUp);
 
@@ -434,10 +433,10 @@ public class GamePlayUIControllerScript : MonoBehaviour
         if (GamePlayControllerScript.instance.isSlowDownPowerUpActive == false)
         {
 
-            GamePlayControllerScript.instance.isSlowDownPowerUpActive = true;
-
             if (GamePlayControllerScript.instance.levelManager.playerSave.coins >= GamePlayControllerScript.instance.requiredCoinsForSlowDownPowerUp)
             {
+
+                GamePlayControllerScript.instance.isSlowDownPowerUpActive = true;
 
                 AchievementsManager.reportSlowDownAchievement();
 

@@ -22,6 +22,7 @@ public class MoveData
         clone.undo = undo;
         clone.tipPositionTile = tipPositionTile == null ? null : mapModel.GetTile(tipPositionTile.id);
         clone.deactivateTip = deactivateTip;
+        clone.simpleUndo = simpleUndo;
         return clone;
     }
 }

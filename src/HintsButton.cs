@@ -36,6 +36,11 @@ public class HintsButton : ButtonView, IPointerDownHandler, IPointerUpHandler {
         RefreshParameters();
     }
 
+    protected override void OnDestroy() {
+        base.OnDestroy();
+        RemoteConfig.OnChange -= RefreshParameters;
+    }
+
     private void RefreshParameters() {
         ctaWaitTime = RemoteConfig.GetFloat("hintsCTAWaitTime", defaultValue: -1);
     }

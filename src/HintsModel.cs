@@ -34,7 +34,7 @@ public class HintsModel {
             if (hintData.Count < i + 1 || moves[i].destination.id != hintData[i].destination.id || moves[i].source.id != hintData[i].source.id) {
 
                 // if we fail second move in the wrong move logic
-                if (gameplayModel.mapModel.tip == moves[i].source.id) {
+                if (i > 0 && gameplayModel.mapModel.tip == moves[i].source.id) {
                     i--;
                 }
 

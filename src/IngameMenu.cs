@@ -27,6 +27,8 @@ public class IngameMenu : View {
     }
 
     private void CheckAndInitializePositions() {
+        if (transform != null) return;
+
         transform = GetComponent<Transform>();
 
         targetPosition = transform.position;

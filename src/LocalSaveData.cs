@@ -51,7 +51,7 @@ public class LocalSaveData : BI.Save.BaseSaveData
 
 		autoAuthenticateSocial = localSaveData.autoAuthenticateSocial;
 
-		maxIqReported |= localSaveData.maxIqReported;
+		maxIqReported = Mathf.Max(maxIqReported, localSaveData.maxIqReported);
 
 		foreach (string bundle in localSaveData.crossPromoClicked)
 		{

@@ -86,9 +86,8 @@ public class LocalizationManager : MonoBehaviour {
 
 	 Dictionary<string, string> ParseFile(TextAsset localization)
 	{
-		// Lines are split on Environment.NewLine, so the file's line endings must match the
-		// running platform's.
-		string[] leftLines = localization.text.Split(new[] { Environment.NewLine },StringSplitOptions.None);
+		// Lines are split on any line ending (\r\n, \n or \r), whatever the running platform's.
+		string[] leftLines = localization.text.Split(new[] { "\r\n", "\n", "\r" },StringSplitOptions.None);
 		
 		Dictionary<string, string> lines = new Dictionary<string, string>();
 		foreach (string line in leftLines)

@@ -190,7 +190,7 @@ public class MapGenerator
 					{
 						for(int y2 = 0; y2 < generatedMap.size.y; y2++)
 						{
-							if(x2 != x && y2 != y)
+							if(x2 != x || y2 != y)
 							{
 								MapGeneratorTileModel destination = generatedMap.GetTile(x2, y2);
 								if(destination != null && tileSource.GetConnection(destination.id) == null && !IsConnectionObstructed(tileSource, destination))

@@ -177,13 +177,13 @@ public class SaveSystem : MonoBehaviour {
 
         if (HasKey(key))
         {
-            // ToString and TryParse use the current culture, so a value saved under one decimal
-            // separator may not parse under another.
-            userData[key] = value.ToString();
+            // ToString and TryParse use the invariant culture, so a value reads back the same under
+            // any device locale.
+            userData[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
         else
         {
-            userData.Add(key, value.ToString());
+            userData.Add(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
         }
 
         LocalSave();
@@ -195,7 +195,7 @@ public class SaveSystem : MonoBehaviour {
         if (HasKey(key))
         {
             float temp;
-            if (float.TryParse(userData[key], out temp))
+            if (float.TryParse(userData[key], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out temp))
             {
                 return temp;
             }

@@ -152,7 +152,7 @@ public class TileView : View
 	public TrailView CloneTrailView(int targetTileID, bool fromFixd, bool toFixd)
 	{
 		TrailView existingTrail = GetExistingTrailView(targetTileID, fromFixd);
-		TrailView newTrail = Instantiate(trailViewPrefab, rootTransform);
+		TrailView newTrail = Instantiate(existingTrail.oneSide ? oneSideTrailViewPrefab : trailViewPrefab, rootTransform);
 		trails.Add(newTrail);
 
 		newTrail.Initialize(existingTrail.spriteRenderer.color, targetTileID, toFixd, existingTrail.oneSide);

@@ -70,6 +70,7 @@ public class TipView : strange.extensions.mediation.impl.View
         this.id = id;
         this.offsetVector = offsetVector;
         this.color = color;
+        this.active = active;
         spriteRenderer.color = color;
         FadeOut(0f, Ease.Unset, true);
         this.tileView = tileView;

@@ -67,7 +67,7 @@ public class TouchPanelView : View, IPointerDownHandler
     {
         image.DOKill();
         image.DOFade(0, AnimationConstants.MENU_HIDE_DURATION).SetEase(Ease.InCubic);
-        pauseText.DOFade(0, AnimationConstants.MENU_SHOW_DURATION).SetEase(Ease.OutCubic);
+        pauseText.DOFade(0, AnimationConstants.MENU_HIDE_DURATION).SetEase(Ease.InCubic);
     }
 
     public void OnPointerDown(PointerEventData eventData)

@@ -37,6 +37,8 @@ public class TrailView : strange.extensions.mediation.impl.View
 
     public void Deactivate()
     {
+        animatingWin = false;
+        timePassed = 0;
         targetTileID = -1;
         spriteRenderer.color = default(Color);
         SetTrailSize(spriteRenderer.size.x, 0);

@@ -41,6 +41,7 @@ public class UIScript : MonoBehaviour
     public void GameExit() {
         PasueMenu.active = false;
         GamePlayControllerScript.instance.SetGameState(GamePlayControllerScript.GameState.IS_PLAYING.ToString());
+        Application.Quit();
     }
 
 }

@@ -7,9 +7,9 @@ public static class URLUtils
     {
         try
         {
-            // Takes text after the first "variable=" up to '&' or '?'; an absent variable yields a
-            // single space.
-            return data.Split(new string[] { variable + "=" }, StringSplitOptions.None)[1]
+            // Takes text after the first "variable=" that starts the data or follows '?' or '&', up to
+            // '&' or '?'; an absent variable yields a single space.
+            return ("&" + data).Split(new string[] { "?" + variable + "=", "&" + variable + "=" }, StringSplitOptions.None)[1]
                 .Split('&')[0]
                 .Split('?')[0]
                 .Trim();

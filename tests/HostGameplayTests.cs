@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -134,6 +135,8 @@ public class HostGameplayTests
         var output = Output(() =>
         {
             StartLevel();
+            Game.playerSave.SetLevelTreeStars(0, 9, 1); // the last levels of the first and the last IQ passed
+            Game.playerSave.SetLevelTreeStars(9, 9, 1);
             Match(0); Match(1); Match(2);
             Program.Run("wait", "1");
         });
@@ -144,7 +147,9 @@ public class HostGameplayTests
         Assert.Equal(LocalizationService.GetLocalization("LEVEL_RESULT_2"), Text("GameplayUI/LevelResults/Dialog/Result"));
         Assert.Equal("star_1", Find("GameplayUI/LevelResults/Dialog/Star1").GetComponent<Image>().sprite.name);
         Assert.Equal("star_0", Find("GameplayUI/LevelResults/Dialog/Star2").GetComponent<Image>().sprite.name);
-        Assert.Contains("[social]", output);
+        Assert.Contains("[social] ReportProgress ACHIEVEMENT_ID_IQ_1 100", output);
+        Assert.Contains("[social] ReportProgress ACHIEVEMENT_ID_IQ_10 100", output);
+        Assert.DoesNotContain("ACHIEVEMENT_ID_IQ_2 ", output);
 
         Program.Run("click", "GameplayUI/LevelResults/Dialog/Action");
         Program.Run("frames", "2");
@@ -232,6 +237,20 @@ public class HostGameplayTests
         Program.Run("key", "Escape");
         Program.Run("frames", "1");
         Assert.Contains("LevelSelector", EngineHost.LoadedScenes());
+    }
+
+    // The in-game menu hidden again while hidden comes back to its place when the menu closes.
+    [Fact]
+    public void IngameMenuHiddenTwiceComesBackToItsPlace()
+    {
+        StartLevel();
+        var menu = Find("GameplayUI/IngameMenu").transform;
+        var shown = menu.position;
+        OpenMenu();
+        Program.Run("click", "GameplayUI/PowerUps/Eliminate"); // no coins: the coins window opens the menu again
+        Program.Run("wait", "1");
+        OpenMenu();
+        Assert.Equal(shown, menu.position);
     }
 
     [Fact]
@@ -334,6 +353,25 @@ public class HostGameplayTests
         Assert.Contains("[error] No level specified.", Output(() => Program.Run("click", "MapEditor/Buttons/SaveHints")));
     }
 
+    // A tile clicked twice is deselected: the next two tiles connect. Loading a level over the edited links
+    // draws the level's links.
+    [Fact]
+    public void MapEditorDeselectsATileClickedTwiceAndLoadDrawsTheLevelsLinks()
+    {
+        Start("MapEditor");
+        var tiles = Enumerable.Range(0, 3).Select(i => Find("MapEditor/EditorMap/Tiles/Tile" + i).GetComponent<EditorTileView>()).ToArray();
+        foreach (int i in new[] { 0, 0, 1, 2 }) Program.Run("click", "MapEditor/EditorMap/Tiles/Tile" + i);
+        Assert.False(tiles[0].HasConnection(tiles[1].id));
+        Assert.True(tiles[1].HasConnection(tiles[2].id));
+
+        Find("MapEditor").GetComponent<MapEditorController>().currentLoadedLevel = MapSerializer.Serialize(new List<SerializedTile> {
+            new SerializedTile(tiles[1].id, Vector2.zero, new List<ConnectionModel> { new ConnectionModel(tiles[2].id, true, false) }, false),
+            new SerializedTile(tiles[2].id, Vector2.one, new List<ConnectionModel> { new ConnectionModel(tiles[1].id, false, false) }, false) }, null);
+        Program.Run("click", "MapEditor/Buttons/Load");
+        Program.Run("frames", "1");
+        Assert.Equal(tiles[1].id, tiles[2].GetComponentsInChildren<TrailView>().Single().targetTileID);
+    }
+
     [Fact]
     public void GpsButtonTogglesSignInLeaderboardsSignInAndANewStartSignsInAgain()
     {
@@ -402,6 +440,15 @@ public class HostGameplayTests
         Program.Run("frames", "30");
         Assert.Contains("[analytics] coinsIapWindowClosed", output);
         Assert.False(Find("CoinsIAPWindow(Clone)").activeSelf);
+
+        // Summation and slow-down without coins: nothing is bought, reported or switched on.
+        output = Output(() => { Program.Run("click", "GameplayUI/PowerUps/ShowSummation"); Program.Run("click", "GameplayUI/PowerUps/SlowDown"); });
+        Assert.DoesNotContain("[social]", output);
+        Assert.DoesNotContain("[sound] showSummation", output);
+        Assert.False(Game.isShowingSummationPowerUpActive || Game.isSlowDownPowerUpActive);
+        Game.playerSave.coins = 20;
+        Program.Run("click", "GameplayUI/PowerUps/SlowDown");
+        Assert.Equal(0.5f, Time.timeScale);
     }
 
     // After the boot's game, a level change asks for an ad: the due rate prompt opens, once a day.

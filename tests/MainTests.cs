@@ -64,6 +64,16 @@ public class MainTests
     }
 
     [Fact]
+    public void MergeKeepsTheHigherScoreAndMaxIq()
+    {
+        var cloud = new CloudSaveData { score = 5, maxIqReported = 100 };
+        cloud.Merge(new CloudSaveData { score = 3, maxIqReported = 90 });
+        var local = new LocalSaveData { maxIqReported = 100 };
+        local.Merge(new LocalSaveData { maxIqReported = 90 });
+        Assert.Equal((5, 100, 100), (cloud.score, cloud.maxIqReported, local.maxIqReported));
+    }
+
+    [Fact]
     public void StarsRoundOperationsPerTurnUpAndCapAtThree()
     {
         EngineHost.Reset();

@@ -131,6 +131,15 @@ public class MiscTests
     }
 
     [Fact]
+    public void TablesWithWindowsLineEndingsGiveTheirValues()
+    {
+        Scene(() => new GameObject("Localization").AddComponent<LocalizationManager>().localizationFiles = new List<LocalizationManager.LocalizationDirectory> {
+            new LocalizationManager.LocalizationDirectory("UI", new List<LocalizationManager.LocalizationFile> {
+                new LocalizationManager.LocalizationFile("en", new TextAsset("OK,Fine\r\nNO,Not now\r\n")) }) });
+        Assert.Equal(("Fine", "Not now"), (new LocalizationManager().Localize("", "UI", "OK"), new LocalizationManager().Localize("", "UI", "NO")));
+    }
+
+    [Fact]
     public void LoaderAndErrorWindowsShowTurnFadeAndHide()
     {
         StartGame();
@@ -322,6 +331,19 @@ public class MiscTests
         Assert.True(copy);
         Wait(0.5f);
         Assert.False(copy);
+    }
+
+    [Fact]
+    public void PauseMenuExitQuits()
+    {
+        GamePlayControllerScript.instance = null;
+        UIScript ui = null;
+        Scene(() =>
+        {
+            new GameObject("GamePlayController").AddComponent<GamePlayControllerScript>();
+            (ui = new GameObject("UI").AddComponent<UIScript>()).PasueMenu = new GameObject("PauseMenu");
+        });
+        Assert.Contains("[quit]", Output(ui.GameExit));
     }
 
     [Fact]

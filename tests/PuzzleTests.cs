@@ -154,6 +154,21 @@ public class PuzzleTests
         Assert.Equal(1, map.tip);
     }
 
+    // The first move leaves the solution and the tip comes back to its source: the hint points at that source.
+    [Fact]
+    public void HintPointsAtTheSourceOfAFirstWrongMoveBackAtTheTip()
+    {
+        MapModel map = MapFactory.CreateMap(false);
+        for (int id = 0; id < 3; id++)
+            map.AddTile(TileFactory.CreateTile(id, new Vector2(id, id % 2), map, new List<ConnectionModel> { new ConnectionModel((id + 1) % 3, false, false), new ConnectionModel((id + 2) % 3, false, false) }));
+        map.tip = 0;
+        map.hintData.Add(new MoveData { source = map.GetTile(0), destination = map.GetTile(2), tipPositionTile = map.GetTile(2) });
+        HandlePlayerInputSignal input = Play(map);
+        foreach (int target in new[] { 1, 2, 0 }) input.Dispatch(Move(target));
+        HintData hint = new HintsModel(binder.GetInstance<GameplayWrapper>().gameplayModel).GetNextHint();
+        Assert.Equal((-1, 0, true), (hint.sourceTileID, hint.targetTileID, hint.simpleUndo));
+    }
+
     [Fact]
     public void WinnableValidatorPlaysTheHintsOnAClone()
     {
@@ -187,6 +202,8 @@ public class PuzzleTests
         Assert.NotEqual(Describe(generated[0].first), Describe(generated[2].first));
         Assert.Equal(-1, generated[0].first.tip);
         Assert.True(Accepted(generated[0].first, Parameters(0)));
+        MapModel first = generated[0].first; // tiles in one row or one column connect too
+        Assert.Contains(first.tiles.Values, t => t.connections.Any(c => first.GetTile(c.targetID).position.x == t.position.x || first.GetTile(c.targetID).position.y == t.position.y));
     }
 
     [Fact]

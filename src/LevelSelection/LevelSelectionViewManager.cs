@@ -96,13 +96,13 @@ public class LevelSelectionViewManager : MonoBehaviour {
             thisTransform.position = Vector3.Lerp(startPos, endPos, i / time);
             i += Time.deltaTime;
             yield return 0;
-        } while (i < 1);
+        } while (i < time);
         thisTransform.position = endPos;
     }
 
     IEnumerator ScaleOverTime(Transform targetTransform, float scaleFactorX, float scaleFactorY, float time) {
         Vector3 originalScale = targetTransform.localScale;
-        Vector3 destinationScale = new Vector3(scaleFactorX, scaleFactorY, time);
+        Vector3 destinationScale = new Vector3(scaleFactorX, scaleFactorY, 1);
 
         float currentTime = 0.0f;
 
@@ -111,7 +111,7 @@ public class LevelSelectionViewManager : MonoBehaviour {
             currentTime += Time.deltaTime;
             yield return null;
         } while (currentTime <= time);
-        targetTransform.localScale = new Vector2(1,1);
+        targetTransform.localScale = destinationScale;
     }
 }
 }

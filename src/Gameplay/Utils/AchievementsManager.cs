@@ -35,12 +35,9 @@ namespace Gameplay.Utils
 
             bool unlocked = false;
 
-            for (int i = 0; i < LevelManager.maxIqLevelIndex; i++)
+            for (int i = 0; i <= LevelManager.maxIqLevelIndex; i++)
             {
-                if (levelManager.getTreeLevelStatus(i, LevelManager.maxTreeLevelIndex) > 0)
-                {
-                    unlocked = true;
-                }
+                unlocked = levelManager.getTreeLevelStatus(i, LevelManager.maxTreeLevelIndex) > 0;
 
                 if (unlocked)
                 {
