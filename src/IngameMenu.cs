@@ -27,7 +27,9 @@ public class IngameMenu : View {
     }
 
     private void CheckAndInitializePositions() {
-        if (transform != null) return;
+        if (transform != null) {
+            return;
+        }
 
         transform = GetComponent<Transform>();
 

@@ -1,5 +1,6 @@
  using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Values live in one in-memory string dictionary. Every Set re-encrypts the whole dictionary into
@@ -179,11 +180,11 @@ public class SaveSystem : MonoBehaviour {
         {
             // ToString and TryParse use the invariant culture, so a value reads back the same under
             // any device locale.
-            userData[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture);
+            userData[key] = value.ToString(CultureInfo.InvariantCulture);
         }
         else
         {
-            userData.Add(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            userData.Add(key, value.ToString(CultureInfo.InvariantCulture));
         }
 
         LocalSave();
@@ -195,7 +196,7 @@ public class SaveSystem : MonoBehaviour {
         if (HasKey(key))
         {
             float temp;
-            if (float.TryParse(userData[key], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out temp))
+            if (float.TryParse(userData[key], NumberStyles.Float, CultureInfo.InvariantCulture, out temp))
             {
                 return temp;
             }
