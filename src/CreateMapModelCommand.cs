@@ -20,9 +20,9 @@ public class CreateMapModelCommand : Command
   public override void Execute()
   {
     List<SerializedTile> map_data = new List<SerializedTile>();
-    foreach (KeyValuePair<int, EditorTileView> func in tiles)
+    foreach (KeyValuePair<int, EditorTileView> pair in tiles)
     {
-      map_data.Add(new SerializedTile(func.Value.id, func.Value.transform.position, func.Value.connections, func.Value.tipExistant));
+      map_data.Add(new SerializedTile(pair.Value.id, pair.Value.transform.position, pair.Value.connections, pair.Value.tipExistant));
     }
     LevelObject item = MapSerializer.Serialize(map_data, null);
     mapEditorController.currentLoadedLevel = item;

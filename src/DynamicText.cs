@@ -145,17 +145,17 @@ public class DynamicText : MonoBehaviour
         Canvas canvas = gameObject.GetComponentInParent<Canvas>();
         // cursorPos is in scaled canvas pixels, so dividing by scaleFactor gives local units. With
         // scaleFactor 2, a cursor x of 200 becomes 100.
-        float canvasScaleFactor = 1 / canvas.scaleFactor;
+        float inverseScaleFactor = 1 / canvas.scaleFactor;
 
         // Centred between the two cursors and one line height below the start cursor. Anchors sit
         // on the text's pivot, so these offsets are relative to it.
         lineRectTransform.anchoredPosition = new Vector2(
-                canvasScaleFactor * (characterArray[underlineStart].cursorPos.x + characterArray[underlineEnd].cursorPos.x) / 2,
-                canvasScaleFactor * (characterArray[underlineStart].cursorPos.y - lineHeight / 1));
+                inverseScaleFactor * (characterArray[underlineStart].cursorPos.x + characterArray[underlineEnd].cursorPos.x) / 2,
+                inverseScaleFactor * (characterArray[underlineStart].cursorPos.y - lineHeight / 1));
         lineRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal,
-                canvasScaleFactor * Mathf.Abs(characterArray[underlineStart].cursorPos.x - characterArray[underlineEnd].cursorPos.x));
+                inverseScaleFactor * Mathf.Abs(characterArray[underlineStart].cursorPos.x - characterArray[underlineEnd].cursorPos.x));
         // Thickness is 5 local units.
-        lineRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, canvasScaleFactor * 5);
+        lineRectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, inverseScaleFactor * 5);
 
 
     }

@@ -101,11 +101,11 @@ public class EditorMapView : View
 
 				if(createNew)
 				{
-					foreach(var connection2 in targetTileView.connections)
+					foreach(var reverseConnection in targetTileView.connections)
 					{
-						if(connection2.targetID == tileView.Value.id)
+						if(reverseConnection.targetID == tileView.Value.id)
 						{
-							CreateTrailView(tileView.Value, targetTileView, !connection2.disabledDueToOneSide);
+							CreateTrailView(tileView.Value, targetTileView, !reverseConnection.disabledDueToOneSide);
 							break;
 						}
 					}
@@ -162,15 +162,15 @@ public class EditorMapView : View
 
 	private void CreateTrailView(EditorTileView from, EditorTileView to, bool dual)
 	{
-		TrailView trailView2 = GameObject.Instantiate<TrailView>(dual ? trailViewPrefab : trailViewOneSidePrefab, from.rootTransform);
+		TrailView trailView = GameObject.Instantiate<TrailView>(dual ? trailViewPrefab : trailViewOneSidePrefab, from.rootTransform);
 
-		trailView2.Initialize(new Color(1.0f, 1.0f, 1.0f, 0.4f), to.id, false, !dual);
-		from.connectionViews.Add(trailView2);
+		trailView.Initialize(new Color(1.0f, 1.0f, 1.0f, 0.4f), to.id, false, !dual);
+		from.connectionViews.Add(trailView);
 
 		Vector2 dst = to.transform.localPosition - from.transform.localPosition;
 
-		trailView2.SetTrailSize(trailView2.spriteRenderer.size.x, dst.magnitude);
-		trailView2.transform.rotation = Quaternion.Euler(0, 0, -DegAngle.GetVectorAngle(dst).val);
+		trailView.SetTrailSize(trailView.spriteRenderer.size.x, dst.magnitude);
+		trailView.transform.rotation = Quaternion.Euler(0, 0, -DegAngle.GetVectorAngle(dst).val);
 	}
 
 	public Transform tileViewContainer { get { return mTileViewContainer; } }

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 public class Encryption : MonoBehaviour {
 
-    public static char RandomChar(int i,int j){
-        return (char)(33 + RNG (i, j,94));
+    public static char RandomChar(int seed,int iterations){
+        return (char)(33 + RNG (seed, iterations,94));
     }
 
     public static int RNG(int seed,int iterations,int max){

@@ -24,7 +24,7 @@ public class GDPR : MonoBehaviour {
         // A PlayerSave must exist in the scene at Awake. The next scene is fixed here from
         // isOnboardingDisplayed, not at close time.
         playerSave = (PlayerSave) FindObjectOfType (typeof(PlayerSave));
-        setNextUrlToLoad();
+        setNextSceneToLoad();
     }
 	public void onYesClick () {
         mainPanel.gameObject.SetActive(false);
@@ -48,7 +48,7 @@ public class GDPR : MonoBehaviour {
         loadNextScene();
     }
 
-	private void setNextUrlToLoad() {
+	private void setNextSceneToLoad() {
         if(playerSave.isOnboardingDisplayed) {
             nextSceneToLoad = "LevelSelector";
         } else {

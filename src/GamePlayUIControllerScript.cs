@@ -275,7 +275,7 @@ public class GamePlayUIControllerScript : MonoBehaviour
 
                         GamePlayControllerScript.instance.elapsedTime = timerText.text;
 
-                        showLevelResultsSuccessDialog(true);
+                        showLevelResultsDialog(true);
 
 
                     }
@@ -293,7 +293,7 @@ public class GamePlayUIControllerScript : MonoBehaviour
 
             GamePlayControllerScript.instance.elapsedTime = timerText.text;
 
-            showLevelResultsSuccessDialog(false);
+            showLevelResultsDialog(false);
 
             GamePlayControllerScript.instance.SetGameState(GameState.IS_STARTING.ToString());
         }
@@ -533,7 +533,7 @@ public class GamePlayUIControllerScript : MonoBehaviour
 
     }
 
-    public void showLevelResultsSuccessDialog(bool isSuccess)
+    public void showLevelResultsDialog(bool isSuccess)
     {
 
         deactivatePowerUps();

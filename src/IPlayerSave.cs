@@ -18,7 +18,7 @@ public interface IPlayerSave
     bool sfxEnabled { get; set; }
     bool musicEnabled { get; set; }
     bool soundsEnabled { get; set; }
-    void SetIsIqLevelLocked(int levelID, bool isLocked);
+    void SetIsIqLevelLocked(int iqLevelIndex, bool isLocked);
     bool GetIsIqLevelLocked(int iqLevelIndex);
     void SetTreeLevelUnlocked(int iqLevelIndex, int treeLevelIndex);
     int GetPassedLevelsCount(int iqLevelIndex);

@@ -29,9 +29,9 @@ public class LevelManager : MonoBehaviour {
         playerSave = (PlayerSave)FindObjectOfType(typeof(PlayerSave));
     }
 
-    public void setIsIqLevelLocked(int iqIndex, bool isPassed)
+    public void setIsIqLevelLocked(int iqIndex, bool isLocked)
     {
-        playerSave.SetIsIqLevelLocked(iqIndex, isPassed);
+        playerSave.SetIsIqLevelLocked(iqIndex, isLocked);
     }
 
     public bool isIqLevelLocked(int iqIndex)

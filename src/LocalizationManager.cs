@@ -87,26 +87,26 @@ public class LocalizationManager : MonoBehaviour {
 	 Dictionary<string, string> ParseFile(TextAsset localization)
 	{
 		// Lines are split on any line ending (\r\n, \n or \r), whatever the running platform's.
-		string[] leftLines = localization.text.Split(new[] { "\r\n", "\n", "\r" },StringSplitOptions.None);
+		string[] fileLines = localization.text.Split(new[] { "\r\n", "\n", "\r" },StringSplitOptions.None);
 		
-		Dictionary<string, string> lines = new Dictionary<string, string>();
-		foreach (string line in leftLines)
+		Dictionary<string, string> entries = new Dictionary<string, string>();
+		foreach (string line in fileLines)
 		{
 			// Splits at the first comma only, so "title,Hello, world" gives key "title" and value
 			// "Hello, world". Quotes are then removed from both parts.
-			string[] splitedLines = line.Split(new[] { "," },2,StringSplitOptions.None);
+			string[] keyAndValue = line.Split(new[] { "," },2,StringSplitOptions.None);
 			
-			for (int i = 0; i < splitedLines.Length; i++)
+			for (int i = 0; i < keyAndValue.Length; i++)
 			{
-				splitedLines[i] = splitedLines[i].Replace("\"", string.Empty);
+				keyAndValue[i] = keyAndValue[i].Replace("\"", string.Empty);
 			}
 
 			// Lines without a comma are ignored, and for a duplicate key the first line wins.
-			if (splitedLines.Length > 1 && !lines.ContainsKey(splitedLines[0]))
-			lines.Add(splitedLines[0], splitedLines[1]);
+			if (keyAndValue.Length > 1 && !entries.ContainsKey(keyAndValue[0]))
+			entries.Add(keyAndValue[0], keyAndValue[1]);
 
 		}
-		return lines;
+		return entries;
 	}
     public static Dictionary<string, Dictionary<string, Dictionary<string, string>>> translations;
 

@@ -80,11 +80,11 @@ public class MapGenerator
 				{
 					List<ConnectionModel> conns = new List<ConnectionModel>();
 
-					foreach(var test in generTile.connections)
+					foreach(var connection in generTile.connections)
 					{
-						if(test.filled)
+						if(connection.filled)
 						{
-							conns.Add(new ConnectionModel(test.targetID, test.disabledDueToOneSide, false));
+							conns.Add(new ConnectionModel(connection.targetID, connection.disabledDueToOneSide, false));
 						}
 					}
 
@@ -430,23 +430,23 @@ public class MapGenerator
 		{
 			adjacents = generatedMap.GetAdjacentPositions(p);
 
-			bool yay = false;
+			bool allNeighboursEmpty = false;
 
 			if(adjacents.Count == Enum.GetNames(typeof(Direction)).Length)
 			{
-				yay = true;
+				allNeighboursEmpty = true;
 
 				foreach(Point2D p2 in adjacents)
 				{
 					if(generatedMap.GetTile(p2) != null)
 					{
-						yay = false;
+						allNeighboursEmpty = false;
 						break;
 					}
 				}
 			}
 
-			if(yay)
+			if(allNeighboursEmpty)
 			{
 				result.Add(p);
 			}

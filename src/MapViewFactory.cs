@@ -20,16 +20,16 @@ public class MapViewFactory : MonoBehaviour
 		if (contentSize.x + minimumMarginX > cameraWidth || contentSize.y + minimumMarginY > cameraHeight)
 		{
 			// calculate the scale factor
-			float scaleFactorleft, contentSizeMultiplicator;
+			float overflow, contentSizeMultiplicator;
 			if ((cameraWidth - minimumMarginX - contentSize.x) < (cameraHeight - minimumMarginY - contentSize.y))
 			{
-				scaleFactorleft = Mathf.Abs(cameraWidth - minimumMarginX - contentSize.x);
-				contentSizeMultiplicator = 1f - (scaleFactorleft / contentSize.x);
+				overflow = Mathf.Abs(cameraWidth - minimumMarginX - contentSize.x);
+				contentSizeMultiplicator = 1f - (overflow / contentSize.x);
 			}
 			else
 			{
-				scaleFactorleft = Mathf.Abs(cameraHeight - minimumMarginY - contentSize.y);
-				contentSizeMultiplicator = 1f - (scaleFactorleft / contentSize.y);
+				overflow = Mathf.Abs(cameraHeight - minimumMarginY - contentSize.y);
+				contentSizeMultiplicator = 1f - (overflow / contentSize.y);
 			}
 
 			mapView.transform.localScale = new Vector3(contentSizeMultiplicator, contentSizeMultiplicator, 1f);

@@ -303,11 +303,11 @@ public class PlayerSave : BasePlayerSave<CloudSaveData, LocalSaveData>, IPlayerS
 		return localSaveData.levelsData.GetPassedLevelsCount(iqLevelIndex);
 	}
 
-	public void SetIsIqLevelLocked(int levelID, bool isLocked)
+	public void SetIsIqLevelLocked(int iqLevelIndex, bool isLocked)
 	{
 		if (!isLocked)
 		{
-			if (levelID == 0)
+			if (iqLevelIndex == 0)
 			{
 				Debug.Log("!@#$%@#$%#@$%*&^(*&^(*&^ I AM HEERRER");
 				analyticsService.SetUserProperty("maxIqLevel", "10");
@@ -315,12 +315,12 @@ public class PlayerSave : BasePlayerSave<CloudSaveData, LocalSaveData>, IPlayerS
 			else
 			{
 				Debug.Log("!@#$%@#$%#@$%*&^(*&^(*&^ I AM HEERRER");
-				analyticsService.SetUserProperty("maxIqLevel", (levelID + 1) * 10 + string.Empty);
+				analyticsService.SetUserProperty("maxIqLevel", (iqLevelIndex + 1) * 10 + string.Empty);
 			}
 		}
 
-		cloudSaveData.levelsData.SetIsIqLevelLocked(levelID, isLocked);
-		localSaveData.levelsData.SetIsIqLevelLocked(levelID, isLocked);
+		cloudSaveData.levelsData.SetIsIqLevelLocked(iqLevelIndex, isLocked);
+		localSaveData.levelsData.SetIsIqLevelLocked(iqLevelIndex, isLocked);
 
 		SyncLocal();
 		SyncCloud();

@@ -35,23 +35,23 @@ public class PopulateLevels : MonoBehaviour {
 
     void addLevelbutton(int iqIndex) {
 
-        GameObject newPlanet = null;
+        GameObject levelButton = null;
 
         if (levelManager.isIqLevelLocked(iqIndex)) {
-          newPlanet = Instantiate (LockecLevelSelectionButtonPrefab,new Vector3(0,0,0),Quaternion.identity);
+          levelButton = Instantiate (LockecLevelSelectionButtonPrefab,new Vector3(0,0,0),Quaternion.identity);
         }
         else {
-          newPlanet = Instantiate (UnLockecLevelSelectionButtonPrefab,new Vector3(0,0,0),Quaternion.identity);
+          levelButton = Instantiate (UnLockecLevelSelectionButtonPrefab,new Vector3(0,0,0),Quaternion.identity);
         }
 
-        RectTransform rect = newPlanet.GetComponent<RectTransform>();
+        RectTransform rect = levelButton.GetComponent<RectTransform>();
 
         rect.sizeDelta = new Vector2(GetComponent<RectTransform>().rect.width, parentGameObject.GetComponent<RectTransform>().rect.height/12);
 
-        LevelSelection.LevelSelectionButton script = newPlanet.GetComponent<LevelSelection.LevelSelectionButton>();
+        LevelSelection.LevelSelectionButton script = levelButton.GetComponent<LevelSelection.LevelSelectionButton>();
 
         script.setup(iqIndex);
 
-        newPlanet.transform.SetParent (transform);
+        levelButton.transform.SetParent (transform);
     }
 }

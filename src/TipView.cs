@@ -283,14 +283,14 @@ public class TipView : strange.extensions.mediation.impl.View
     {
         if (isMoving && active)
         {
-            var _2DUnityPosition = (Vector2)tileView.rootTransform.position;
+            var tilePosition = (Vector2)tileView.rootTransform.position;
 
-            var targetAndPositionPair = GetMoveTargetAndVector(tileView, _2DUnityPosition, aPosition);
+            var targetAndPositionPair = GetMoveTargetAndVector(tileView, tilePosition, aPosition);
             if (targetAndPositionPair == null)
             {
-                var distanceVector = aPosition - _2DUnityPosition;
+                var distanceVector = aPosition - tilePosition;
                 transform.DOKill();
-                transform.DOMove((Vector3)((_2DUnityPosition + distanceVector * 0.08f)) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
+                transform.DOMove((Vector3)((tilePosition + distanceVector * 0.08f)) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
                 return;
             }
 
@@ -319,7 +319,7 @@ public class TipView : strange.extensions.mediation.impl.View
                         if (savedTargetTileID == target.id)
                         {
                             transform.DOKill();
-                            transform.DOMove((Vector3)(_2DUnityPosition + moveVector) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
+                            transform.DOMove((Vector3)(tilePosition + moveVector) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
 
                             if (currentTrail == null)
                             {
@@ -350,8 +350,8 @@ public class TipView : strange.extensions.mediation.impl.View
 
                             if (state == TileViewState.Accepted_Undoing)
                             {
-                                _2DUnityPosition = undoTileView.rootTransform.position;
-                                targetAndPositionPair = GetMoveTargetAndVector(undoTileView, _2DUnityPosition, aPosition);
+                                tilePosition = undoTileView.rootTransform.position;
+                                targetAndPositionPair = GetMoveTargetAndVector(undoTileView, tilePosition, aPosition);
                                 if (targetAndPositionPair == null)
                                 {
                                     DenyMovement(-1);
@@ -371,9 +371,9 @@ public class TipView : strange.extensions.mediation.impl.View
                 }
                 else if (state == TileViewState.Denied)
                 {
-                    var distanceVector = aPosition - _2DUnityPosition;
+                    var distanceVector = aPosition - tilePosition;
                     transform.DOKill();
-                    transform.DOMove((Vector3)((_2DUnityPosition + distanceVector * 0.08f)) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
+                    transform.DOMove((Vector3)((tilePosition + distanceVector * 0.08f)) - new Vector3(rootTransform.localPosition.x * scale.x, rootTransform.localPosition.y * scale.y, 0), AnimationConstants.TIP_MOVEMENT_DURATION);
                     return;
                 }
             }
@@ -438,8 +438,8 @@ public class TipView : strange.extensions.mediation.impl.View
 
     private void FindAndSetTargetRange(TargetWithAngleRange target, TargetWithAngleRange reference, bool positive)
     {
-        var plane = positive ? 1 : -1;
-        var neutralAngle = new DegAngle(target.angle.val + plane * 90);
+        var sign = positive ? 1 : -1;
+        var neutralAngle = new DegAngle(target.angle.val + sign * 90);
         DegAngle center;
 
         if (positive)
@@ -460,9 +460,9 @@ public class TipView : strange.extensions.mediation.impl.View
 
     private Tuple<TileView, Vector2> CalculateMoveTargetAndVector(Vector2 tileViewPosition, TileView target, Vector2 swipeVector)
     {
-        var targetAndPositionPair = (Vector2)target.rootTransform.position - tileViewPosition;
-        targetAndPositionPair = Vector3.Project(swipeVector, targetAndPositionPair);
-        return new Tuple<TileView, Vector2>(target, targetAndPositionPair);
+        var moveVector = (Vector2)target.rootTransform.position - tileViewPosition;
+        moveVector = Vector3.Project(swipeVector, moveVector);
+        return new Tuple<TileView, Vector2>(target, moveVector);
     }
 
     private Vector2 GetMovementVector(Vector2 aPosition, Vector2 tileViewPosition, Point2D direction)
@@ -485,11 +485,11 @@ public class TipView : strange.extensions.mediation.impl.View
             TileView movingTargetTileView = null;
             if (savedTargetTileID != -1 && savedTargetTileID != tileView.id)
             {
-                foreach (var tileView in tileView.connections)
+                foreach (var connection in tileView.connections)
                 {
-                    if (tileView.id == savedTargetTileID)
+                    if (connection.id == savedTargetTileID)
                     {
-                        movingTargetTileView = tileView;
+                        movingTargetTileView = connection;
                     }
                 }
 

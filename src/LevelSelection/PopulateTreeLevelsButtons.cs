@@ -82,13 +82,13 @@ namespace LevelSelection
         {
             GameObject button = null;
 
-            int locked = levelManager.getTreeLevelStatus(levelManager.getCurrentIqLevelIndex(), levelIndex);
-            bool lockedBool;
-            if (locked == -1)
-                lockedBool = true;
+            int levelStatus = levelManager.getTreeLevelStatus(levelManager.getCurrentIqLevelIndex(), levelIndex);
+            bool isLocked;
+            if (levelStatus == -1)
+                isLocked = true;
             else
-                lockedBool = false;
-            if (lockedBool)
+                isLocked = false;
+            if (isLocked)
             {
                 button = Instantiate(lockedLevelPrefab, Vector3.zero, Quaternion.identity);
                 button.GetComponent<LockedLevelPrefab>().setup(isTop);
