@@ -11,7 +11,7 @@ public class ButtonMediator<T> : BI.Strange.BIMediator<T>, IPointerClickHandler
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        ButtonView buttonView = (object)view as ButtonView;
+        ButtonView buttonView = view as ButtonView;
         if (buttonView != null && buttonView.button != null && !buttonView.button.interactable)
             return;
 

@@ -298,7 +298,7 @@ public class LevelsData
 			levelsDataList[iqLevel].treeLevelsList[levelIndex].stars = stars;
 		}
 
-		if (levelIndex == 9)
+		if (levelIndex == LevelManager.maxTreeLevelIndex)
 		{
 			if (iqLevel < LevelManager.maxIqLevelIndex) SetIsIqLevelLocked(iqLevel + 1, false);
 		}

@@ -24,7 +24,6 @@ public class CreateMapModelCommand : Command
     {
       map_data.Add(new SerializedTile(pair.Value.id, pair.Value.transform.position, pair.Value.connections, pair.Value.tipExistant));
     }
-    LevelObject item = MapSerializer.Serialize(map_data, null);
-    mapEditorController.currentLoadedLevel = item;
+    mapEditorController.currentLoadedLevel = MapSerializer.Serialize(map_data, null);
   }
 }

@@ -28,10 +28,10 @@ public class FacebookButtonMediator : ButtonMediator<FacebookButton> {
     override protected void OnClick() {
         if (PackageManagerAsistant.IsAppInstalled("com.facebook.katana")) {
             Application.OpenURL("fb://page/000000000000000");
-            analyticsService.ReportEvent("facebookIconClicked", "facebookOpenMode", (object)"application");
+            analyticsService.ReportEvent("facebookIconClicked", "facebookOpenMode", "application");
         } else {
             Application.OpenURL("https://www.facebook.com/example-studio");
-            analyticsService.ReportEvent("facebookIconClicked", "facebookOpenMode", (object)"browser");
+            analyticsService.ReportEvent("facebookIconClicked", "facebookOpenMode", "browser");
         }
     }
 }

@@ -136,7 +136,7 @@ public class GamePlayControllerScript : MonoBehaviour
         var sortedDict = from entry in gameCurrentNumbersList orderby entry.Value ascending select entry;
         foreach(KeyValuePair<string, int> kvp in sortedDict)
         {
-            numberList.Add(kvp.Key.ToString());
+            numberList.Add(kvp.Key);
             if (numberList.Count >= 3)
             {
                 break;
@@ -168,7 +168,7 @@ public class GamePlayControllerScript : MonoBehaviour
             var sortedDict = from entry in gameCurrentOperatorsList orderby entry.Value ascending select entry;
             foreach (KeyValuePair<string, int> kvp in sortedDict)
             {
-                strOperator = kvp.Key.ToString();
+                strOperator = kvp.Key;
                 break;
             }
         }

@@ -124,7 +124,7 @@ public class Grid : MonoBehaviour
 
     private GamePiece SpawnPiece(int x, int y, float fromY)
     {
-        GameObject newPiece = Instantiate(piecePrefab, (Vector3)GetWorldPosition(x, fromY), Quaternion.identity);
+        GameObject newPiece = Instantiate(piecePrefab, GetWorldPosition(x, fromY), Quaternion.identity);
         newPiece.transform.SetParent(transform);
         GamePiece piece = newPiece.GetComponent<GamePiece>();
         // The piece shows its colour; GamePiece greys it while it is pressed and restores it after.

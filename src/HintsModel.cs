@@ -11,13 +11,11 @@ public class HintsModel {
     }
 
     public HintData GetNextHint(bool explicitTutorial = false) {
-        HintData hintData = null;
-        hintData = ValidateOneTipMoves();
+        HintData hintData = ValidateOneTipMoves();
         if (hintData != null) {
             return hintData;
         }
-        hintData = FindOneTipMove(explicitTutorial);
-        return hintData;
+        return FindOneTipMove(explicitTutorial);
     }
 
     /// <summary>

@@ -34,8 +34,6 @@ public class LevelOrientationCommand : Command
 
     public override void Execute()
     {
-        MapModel map = null;
-
         if (currentGameplayInfo.special == false && currentGameplayInfo.gamesStarted > 0) {
             tryShowAdSignal.Dispatch(false);
         }
@@ -43,8 +41,7 @@ public class LevelOrientationCommand : Command
         if (levelContainer.HasCustomLevel(currentGameplayInfo.currentLevelID))
         {
             // deserialize map
-            map = MapSerializer.Deserialize(levelContainer.GetCustomLevel(currentGameplayInfo.currentLevelID));
-            initializeGameplaySignal.Dispatch(map, true);
+            initializeGameplaySignal.Dispatch(MapSerializer.Deserialize(levelContainer.GetCustomLevel(currentGameplayInfo.currentLevelID)), true);
         }
         else if (levelContainer.HasBakedLevel(currentGameplayInfo.currentLevelID))
         {

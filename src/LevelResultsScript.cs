@@ -137,7 +137,7 @@ public class LevelResultsScript : MonoBehaviour
 
 		// Index 9 ends an IQ level, so play moves to level 0 of the next one. For example, IQ 2
 		// level 9 becomes IQ 3 level 0.
-		if (levelManager.getCurrentLevelIndex() == 9) 
+		if (levelManager.getCurrentLevelIndex() == LevelManager.maxTreeLevelIndex) 
 		{
 			levelManager.setCurrentIqLevel (levelManager.getCurrentIqLevelIndex() + 1);
 			levelManager.setCurrentLevelIndex (0);

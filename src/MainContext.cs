@@ -27,7 +27,7 @@ public class MainContext : BI.Strange.BIContext
 
     protected override void mapBindings()
     {
-        // SERVICES (stand-ins of the outside services)
+        // SERVICES
         injectionBinder.Bind<BI.Analytics.IAnalyticsService>().To<BI.Analytics.AnalyticsService>().ToSingleton().CrossContext();
         injectionBinder.Bind<BI.Ads.IAdService>().To<BI.Ads.AdService>().ToSingleton().CrossContext();
         injectionBinder.Bind<BI.Social.SocialService>().ToSingleton().CrossContext();

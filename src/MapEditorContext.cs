@@ -1,7 +1,6 @@
 using UnityEngine;
 using BI.Strange;
 using strange.extensions.context.impl;
-using strange.framework.api;
 
 public class MapEditorContext : BIContext
 {
@@ -33,6 +32,6 @@ public class MapEditorContext : BIContext
   protected override void postBindings()
   {
     base.postBindings();
-    ((IInstanceProvider)injectionBinder).GetInstance<InitializeEditorSignal>().Dispatch();
+    injectionBinder.GetInstance<InitializeEditorSignal>().Dispatch();
   }
 }

@@ -2,7 +2,6 @@ public static class MapFactory
 {
     public static MapModel CreateMap(bool tutorial)
     {
-        MapModel mapModel = new MapModel(tutorial);
-        return mapModel;
+        return new MapModel(tutorial);
     }
 }

@@ -88,7 +88,7 @@ public class MapGenerator
 						}
 					}
 
-					TileModel tile = TileFactory.CreateTile(generTile.id, (Vector2)generTile.position.ToVector3(), generatedMapToReturn, conns);
+					TileModel tile = TileFactory.CreateTile(generTile.id, generTile.position.ToVector3(), generatedMapToReturn, conns);
 
 					generatedMapToReturn.AddTile(tile);
 				}
@@ -129,10 +129,10 @@ public class MapGenerator
 			throw new Exception("Maximum map size X cannot be higher than maximum map size Y!");
 		}
 
-		this.mapSizeX = UnityEngine.Random.Range((int)this.parameters.mapSizeXMin, (int)this.parameters.mapSizeXMax + 1);
-		this.mapSizeY = UnityEngine.Random.Range(this.mapSizeX, (int)this.parameters.mapSizeYMax + 1);
-		this.tileCount = UnityEngine.Random.Range((int)this.parameters.minTiles, (int)this.parameters.maxTiles + 1);
-		this.pathLenght = UnityEngine.Random.Range((int)this.parameters.minPathLenght, (int)this.parameters.maxPathLenght + 1);
+		this.mapSizeX = UnityEngine.Random.Range(this.parameters.mapSizeXMin, this.parameters.mapSizeXMax + 1);
+		this.mapSizeY = UnityEngine.Random.Range(this.mapSizeX, this.parameters.mapSizeYMax + 1);
+		this.tileCount = UnityEngine.Random.Range(this.parameters.minTiles, this.parameters.maxTiles + 1);
+		this.pathLenght = UnityEngine.Random.Range(this.parameters.minPathLenght, this.parameters.maxPathLenght + 1);
 	}
 
 	private void InitializeStructures()

@@ -35,14 +35,14 @@ public class MovablePiece : MonoBehaviour
         piece.X = newX;
         piece.Y = newY;
         Vector3 startPos = transform.position;
-        Vector3 endPos = (Vector3)piece.GridRef.GetWorldPosition(newX, newY);
+        Vector3 endPos = piece.GridRef.GetWorldPosition(newX, newY);
 
         for(float t = 0; t <= 1 * time; t += Time.deltaTime) {
             piece.gameObject.transform.position = Vector3.Lerp(startPos, endPos, t / time);
             yield return 0;
         }
 
-        piece.gameObject.transform.position = (Vector3)piece.GridRef.GetWorldPosition(newX, newY);
+        piece.gameObject.transform.position = piece.GridRef.GetWorldPosition(newX, newY);
     }
 
 }

@@ -52,7 +52,6 @@ public static class MapSerializer
 
     public static MapModel Deserialize(List<SerializedTile> tiles, List<SerializedMoveData> hintsData, bool tutorial)
     {
-        TileModel tileModel = null;
         MapModel mapModel = MapFactory.CreateMap(tutorial);
         for (int i = 0; i < tiles.Count; i++)
         {
@@ -61,8 +60,7 @@ public static class MapSerializer
             {
                 copyConnections.Add(new ConnectionModel(connection.targetID, connection.disabledDueToOneSide, connection.filled));
             }
-            tileModel = TileFactory.CreateTile(i, tiles[i].position, mapModel, copyConnections);
-            mapModel.AddTile(tileModel);
+            mapModel.AddTile(TileFactory.CreateTile(i, tiles[i].position, mapModel, copyConnections));
 
             if (tiles[i].tipExistent)
             {

@@ -37,9 +37,7 @@ public class TileViewFactory : MonoBehaviour
 
 	public HintView CreateHintView(Transform container)
 	{
-		HintView hintView = Instantiate(hintViewPrefab, container);
-
-		return hintView;
+		return Instantiate(hintViewPrefab, container);
 	}
 
 	public TrailView CreateFixedTrailViews(TileView from, TileView to, bool single)
@@ -60,15 +58,11 @@ public class TileViewFactory : MonoBehaviour
 		Tuple<Vector2, Vector2> sizeAndShift = mapModel.FindRealContentSizeAndShift();
 		Vector2 realContentSize = sizeAndShift.first;
 		Vector2 shift = sizeAndShift.second;
-		Vector2 result = new Vector2(position.x - shift.x - realContentSize.x / 2, position.y - shift.y - realContentSize.y / 2);
-
-		return result;
+		return new Vector2(position.x - shift.x - realContentSize.x / 2, position.y - shift.y - realContentSize.y / 2);
 	}
 
 	public Vector2 GetContentSizeInWorldUnits(MapModel mapModel, float scale)
 	{
-		Vector2 realContentSize = mapModel.FindRealContentSizeAndShift().first;
-
-		return realContentSize;
+		return mapModel.FindRealContentSizeAndShift().first;
 	}
 }

@@ -166,8 +166,7 @@ public class TipView : strange.extensions.mediation.impl.View
 
                 if (currentTrail == null)
                 {
-                    TrailView trail = undoTileView.GetExistingTrailView(undoTileView.id, false);
-                    currentTrail = trail;
+                    currentTrail = undoTileView.GetExistingTrailView(undoTileView.id, false);
                 }
 
             }
