@@ -336,7 +336,7 @@ public class LevelsData
 		// Constructor.
 		public IqLevel()
 		{
-			for(int i = 0; i <= LevelManager.maxIqLevelIndex; i++)
+			for(int i = 0; i <= LevelManager.maxTreeLevelIndex; i++)
 			{
 				treeLevelsList.Add(new TreeLevel());
 			}
