@@ -116,21 +116,16 @@ public class EditorTileView : View
 			selectionMode = single ? EditorSelectionMode.Single : EditorSelectionMode.Dual;
 
 			RefreshGraphics();
-
-			if (TileSelected != null)
-			{
-				TileSelected();
-			}
 		}
 		else
 		{
 			selectionMode = EditorSelectionMode.None;
 			RefreshGraphics();
+		}
 
-			if (TileSelected != null)
-			{
-				TileSelected();
-			}
+		if (TileSelected != null)
+		{
+			TileSelected();
 		}
 	}
 
